@@ -169,8 +169,8 @@ namespace Tribes
             ToolTip tip2 = new ToolTip();
             tip2.SetToolTip(button4, "Resize Window now");
 
-            IconHand1 = CreateCursorNoResize(new Bitmap("Resources\\CursorHand1.ico"), 0, 0);
-            IconHand2 = CreateCursorNoResize(new Bitmap("Resources\\CursorHand2.ico"), 0, 0);
+            IconHand1 = CreateCursorNoResize(new Bitmap("Resources/CursorHand1.ico"), 0, 0);
+            IconHand2 = CreateCursorNoResize(new Bitmap("Resources/CursorHand2.ico"), 0, 0);
             IconTarget = new Cursor("Resources\\CursorTarget.ico");
 
             this.Cursor = IconHand1;

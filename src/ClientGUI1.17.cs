@@ -266,7 +266,7 @@ namespace Tribes
                                     {
                                         this.gameBoard[fx, fy].Floor = ClientGUI1.TileIndex.stoneMediumUpRight;
                                     }
-                                    if (this.RandNext(this.MAX_Lab) == 0)
+                                    if (this.RandNext(ClientGUI1.MAX_Lab) == 0)
                                     {
                                         this.gameBoard[fx, fy].Floor = ClientGUI1.TileIndex.DungenLabyrinth;
                                     }
@@ -282,7 +282,7 @@ namespace Tribes
                                     // right and bottom edges. It needs all four cells still plain
                                     // floor with Ground 0, so patches never overlap and a cell
                                     // changed just above fails the test.
-                                    if ((fx < mx + halfX + roomW - 2) && (fy < my + halfY + roomH - 2) && (this.RandNext(this.MAX_Lab) == 0))
+                                    if ((fx < mx + halfX + roomW - 2) && (fy < my + halfY + roomH - 2) && (this.RandNext(ClientGUI1.MAX_Lab) == 0))
                                     {
                                         bool bFree = true;
                                         for (int ox = 0; ox < 2; ox++)

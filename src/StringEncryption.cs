@@ -69,7 +69,7 @@ namespace Tribes
             des.IV = IV;
 
             //get the cspTransform
-            CryptoAPITransform trm = (CryptoAPITransform)des.CreateEncryptor();
+            ICryptoTransform trm = des.CreateEncryptor();
             int nInBlockSize = trm.InputBlockSize;
            
             try
@@ -94,7 +94,7 @@ namespace Tribes
             }
             //clean up
             if (trm.CanReuseTransform == false)
-                trm.Clear();
+                trm.Dispose();
 
             Byte[] result = new Byte[outLen];
             Array.Copy(retArray, result, outLen);
@@ -114,7 +114,7 @@ namespace Tribes
             des.Key = Key;
             des.IV = IV;
             //get the cspTransform
-            CryptoAPITransform trm = (CryptoAPITransform)des.CreateDecryptor();
+            ICryptoTransform trm = des.CreateDecryptor();
             int nInBlockSize = trm.InputBlockSize;
             int nMaxPos = sourceBytes.Length;
             try
