@@ -310,9 +310,11 @@ namespace Tribes
 			ShopFloorUp = 20026,
 			StairsDown = 20051,
 			StairsUp = 20052,
-			StairsUp_in_Snow_Level = 20053,
-			T_WayUp = 20054,
-			T_WayDown = 20055,
+			StairsUp_in_Snow_Level = 20052,
+			// The digger's down stairs lead to cz+1 (Level+1, going_up), its up stairs to
+			// cz-1 (Level-1, going_down): the same tiles under WorkPlayers' names.
+			T_WayUp = 20051,
+			T_WayDown = 20052,
 			ShopTeleport = 20056,
 			shopRoom_store_or_pub = 20057,
 			shopdooropen_left = 20058,

@@ -39,9 +39,10 @@ namespace Tribes
                     }
                 }
                 // MAXX_OLD x (MAXY_OLD - 2) whole cells below the header rows, the leading hero's
-                // cell in the middle. Example: pl1x 816 gives left 25 - 7 = 18.
-                int left = (this.pl1x / 32) - (this.MAXX_OLD / 2);
-                int top = (this.pl1y / 32) - ((this.MAXY_OLD - 2) / 2);
+                // cell in the middle, the view moving on once a hero is half across a cell. Example:
+                // pl1x 816 gives left 26 - 7 = 19.
+                int left = ((this.pl1x + 16) / 32) - (this.MAXX_OLD / 2);
+                int top = ((this.pl1y + 16) / 32) - ((this.MAXY_OLD - 2) / 2);
                 int textY = (this.MAXY_OLD - 1) * 32;
 
                 void Tile(int x, int y, int tile)
@@ -197,10 +198,15 @@ namespace Tribes
                 for (int p = 0; p < this.PlayerMax; p++)
                 {
                     PlayerTyp typ6 = (PlayerTyp) this.Player[p];
-                    if (typ6.bActivated)
+                    int hx = ((p == 0) || (p == 3)) ? 320 : 0;
+                    int hy = (p < 2) ? 0 : 32;
+                    // A hero choosing its type (Modus -2) shows the type's name.
+                    if (typ6.Modus == -2)
                     {
-                        int hx = ((p == 0) || (p == 3)) ? 320 : 0;
-                        int hy = (p < 2) ? 0 : 32;
+                        index = this.VideoTextOut(((TPlayerTyp) this.PT[typ6.Typ]).Name, index, hx, hy);
+                    }
+                    else if (typ6.bActivated)
+                    {
                         index = this.VideoTextOut(typ6.Live + " " + typ6.Power + " " + typ6.Keys, index, hx, hy);
                         index = this.VideoScoreOut((p == this.plnr) ? 0x35 : 0x2b, "" + typ6.Score, index, hx + 90, hy);
                     }
@@ -391,6 +397,20 @@ namespace Tribes
                 int wy = this.MouseY - this.D.Top;
                 this.xoc = (wx - (wx / k)) + num2 - (left * 32);
                 this.yoc = (wy - (wy / k)) + num1 - (top * 32);
+                // While the mouse hero chooses its type, the three types stand where the mouse
+                // code looks for them: 48 to 80 pixels above the window's bottom edge, 192, 128
+                // and 64 pixels left of its right edge, the chosen one in its fight frame.
+                PlayerTyp typ10 = (PlayerTyp) this.Player[0];
+                if (this.bMouse && (typ10.Modus == -2))
+                {
+                    int dw = this.bFull ? this.DW : this.D.Width;
+                    int dh = this.bFull ? this.DH : this.D.Height;
+                    for (int t = 0; t < 3; t++)
+                    {
+                        TPlayerTyp typ11 = (TPlayerTyp) this.PT[t];
+                        Tile((((dw - 192) + (t * 64)) / k) - num2, ((dh - 80) / k) - num1, ((t == typ10.Typ) ? typ11.AnimatFight : typ11.AnimatWalk) + (4 * 15));
+                    }
+                }
                 if (this.bMouse)
                 {
                     Tile((wx / k) - num2, (wy / k) - num1, this.VideoCursor);

@@ -36,15 +36,15 @@ namespace Tribes
         // Index into MT of the monster types the code names.
         public enum Monsters
         {
-            Thorwor = 2,
-            Banshee = 5,
-            Fireball = 11,
-            Hellhound = 11,
-            Wraith = 14,
-            Diablo = 15,
-            Carrier = 26,
-            Flappy = 29,
-            Bubble = 34
+            Thorwor = 2,    // Troll
+            Banshee = 5,    // Ghost
+            Fireball = 29,  // Wyvern (spawn sound 53 as Typ 29 in ClientGUI1.9/12)
+            Hellhound = 11, // Fire Golem
+            Wraith = 14,    // Bat
+            Diablo = 15,    // Grave RIP
+            Carrier = 26,   // Egg
+            Flappy = 8,     // Dragon, what an Egg hatches into
+            Bubble = 25     // Stone Dragon (spawn sound 45 as Typ 25)
         }
 
         // Board and dungeon sizes
@@ -134,7 +134,7 @@ namespace Tribes
         public int BeastDir;
 
         // Players
-        public int PlayerMax;
+        public int PlayerMax = 4;
         public int PlayerTotal;
         public int PlayerOnline;
         public int Controller;

@@ -120,8 +120,9 @@ namespace Tribes
                 Write(ns, "HTTP/1.1 404 Not Found\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
                 return;
             }
-            Write(ns, "HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + reply.Length
-                + "\r\nConnection: close\r\n\r\n" + reply);
+            // No Content-Length: the reply ends with the connection, so Mono frees it at the end of
+            // the stream although the game never closes its responses.
+            Write(ns, "HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\nConnection: close\r\n\r\n" + reply);
         }
 
         static void Write(NetworkStream ns, string s)
