@@ -211,7 +211,7 @@ namespace Tribes
         public int DH;
         // Size of the tile buffer handed to the engine per frame.
         public int TotalTiles = 20000;
-        public int VideoCursor;
+        public int VideoCursor = 280 + 127; // Mouse cursor normal
         public Icon Icon1;
         public Icon Icon2;
         public Icon Icon3;
