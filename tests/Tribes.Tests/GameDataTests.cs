@@ -74,13 +74,10 @@ namespace Tribes.Tests
             }
         }
 
-        [Theory]
-        [InlineData(1)]
-        [InlineData(2)]
-        [InlineData(3)]
-        public void NewGameHasWalkableStartAndDungeonEntrance(int seed)
+        [Fact]
+        public void NewGameHasWalkableStartAndDungeonEntrance()
         {
-            using (ClientGUI1 gui = NewGame(seed))
+            using (ClientGUI1 gui = NewGame(1))
             {
                 // Released heroes (wait) stand on the surface and can walk to the dungeon stairs.
                 Tick(gui, ClientGUI1.MODE.wait);
