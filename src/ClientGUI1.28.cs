@@ -306,8 +306,6 @@ namespace Tribes
 			lava_ml = 20022,
 			lava_ms = 20023,
 			lava_mr = 20024,
-			ShopFloorDown = 20025,
-			ShopFloorUp = 20026,
 			StairsDown = 20051,
 			StairsUp = 20052,
 			StairsUp_in_Snow_Level = 20052,
@@ -315,12 +313,17 @@ namespace Tribes
 			// cz-1 (Level-1, going_down): the same tiles under WorkPlayers' names.
 			T_WayUp = 20051,
 			T_WayDown = 20052,
-			ShopTeleport = 20056,
+			// The shop cell has two states. The digger places it closed, the first new wave
+			// with the quotas used up opens it (Coin_1 to Coin_2), and a hero enters it open.
+			// LoadLevel and the network reader find it in either state and set it open.
 			shopRoom_store_or_pub = 20057,
-			shopdooropen_left = 20058,
-			shopdooropen_right = 20059,
-			Coin_1 = 20060,
-			Coin_2 = 20061,
+			Coin_1 = 20057,
+			ShopFloorDown = 20057,
+			shopdooropen_right = 20057,
+			ShopTeleport = 20056,
+			Coin_2 = 20056,
+			ShopFloorUp = 20056,
+			shopdooropen_left = 20056,
 			TeleporterI = 20062,
 			TeleporterO = 20063,
 			TeleporterL = 20064,

@@ -8,10 +8,10 @@ namespace Tribes
         /// <summary>
         /// Builds one frame of the running game: the board cells around the leading hero below two
         /// header rows, then heroes, monsters, shots and moving objects at their pixel positions,
-        /// the header (heroes' figures and the radar block), the map and radar when switched on, the
-        /// texts and the mouse pointer. Board cells hold tile index + 1, so 0 draws nothing. xoc and
-        /// yoc are set so that the mouse code's (-xoc + pixel) / 32, rows less 2, is the board cell
-        /// drawn under the pointer.
+        /// the shop while a hero is in it, the header (heroes' figures and the radar block), the
+        /// map and radar when switched on, the texts and the mouse pointer. Board cells hold tile
+        /// index + 1, so 0 draws nothing. xoc and yoc are set so that the mouse code's (-xoc +
+        /// pixel) / 32, rows less 2, is the board cell drawn under the pointer.
         /// </summary>
         private void UpdateVisibleTiles()
         {
@@ -190,6 +190,20 @@ namespace Tribes
                     {
                         Put((typ4.fx * 32) + typ4.fdx, (typ4.fy * 32) + typ4.fdy, typ5.AnimationShot + ((typ5.AnimationShotLength > 1) ? (typ4.flen % typ5.AnimationShotLength) : 0));
                     }
+                }
+
+                // A hero in the shop (shoppl) has its 7 rows and 10 columns over the board, one
+                // tile a cell, the selected cell (shoprow, shopcol) marked with the cursor.
+                if (this.shoppl >= 0)
+                {
+                    for (int r = 0; r < 7; r++)
+                    {
+                        for (int c = 0; c < 10; c++)
+                        {
+                            Tile(((this.MAXX_OLD - 10) * 16) + (c * 32), 64 + (r * 32), ((int) TileIndex.ShopTeleport) - 1);
+                        }
+                    }
+                    Tile(((this.MAXX_OLD - 10) * 16) + (this.shopcol * 32), 64 + (this.shoprow * 32), this.VideoCursor);
                 }
 
                 // Header: heroes 1 and 0 in the top row, 2 and 3 in the second, the left or right

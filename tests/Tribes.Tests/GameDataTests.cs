@@ -27,7 +27,7 @@ namespace Tribes.Tests
         }
 
         // Sets every hero to mode m and runs one tick of WorkPlayers.
-        static void Tick(ClientGUI1 gui, ClientGUI1.MODE m)
+        internal static void Tick(ClientGUI1 gui, ClientGUI1.MODE m)
         {
             for (int p = 0; p < gui.PlayerMax; p++)
             {

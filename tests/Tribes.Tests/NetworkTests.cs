@@ -63,6 +63,7 @@ namespace Tribes.Tests
                     h.Round = 4;
                     h.CheckNet();                        // first round alone: Se4, then Ok
 
+                    h.gameBoard[50, 60].Ground = ClientGUI1.TileIndex.shopRoom_store_or_pub;   // shop, closed
                     Press(c, "button7_Click", port);     // Join (says Hello)
                     Assert.True(c.GameLogin());
                     Assert.Equal(1, c.plnr);
@@ -80,6 +81,11 @@ namespace Tribes.Tests
                     });
                     Assert.True(Wait(tc, th));
                     Assert.True(joined);
+                    // The client finds the shop cell in the host's board and has it open.
+                    Assert.Equal(50, c.shopx);
+                    Assert.Equal(60, c.shopy);
+                    Assert.Equal(ClientGUI1.TileIndex.ShopTeleport, c.gameBoard[50, 60].Ground);
+                    h.gameBoard[50, 60].Ground = ClientGUI1.TileIndex.ShopTeleport;
                     for (int x = 0; x < ClientGUI1.MAX_Lab; x++)
                         for (int y = 0; y < ClientGUI1.MAX_Lab; y++)
                             Assert.Equal(h.gameBoard[x, y], c.gameBoard[x, y]);

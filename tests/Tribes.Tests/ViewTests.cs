@@ -10,12 +10,12 @@ namespace Tribes.Tests
     // that turns a pointer over it back into a board cell.
     public class ViewTests
     {
-        static object Call(ClientGUI1 gui, string name)
+        internal static object Call(ClientGUI1 gui, string name)
         {
             return typeof(ClientGUI1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gui, null);
         }
 
-        static object Field(object o, string name)
+        internal static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
