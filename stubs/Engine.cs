@@ -351,6 +351,7 @@ namespace Tribes
 
         public static void StopSound(int nr)
         {
+            if (nr < 0) return;
             engSoundLoop[EngineSound(nr)] = false;
         }
 

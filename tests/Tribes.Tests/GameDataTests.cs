@@ -170,6 +170,48 @@ namespace Tribes.Tests
     }
 
     [Collection("files")]
+    public class DungeonEndTests
+    {
+        [Fact]
+        public void FinishedDungeonGoesThroughGetReadyToTheNext()
+        {
+            try
+            {
+                using (ClientGUI1 gui = DungeonTests.NewGame(3))
+                {
+                    DungeonTests.Tick(gui, ClientGUI1.MODE.entering);
+                    Assert.Equal(1, gui.Level);
+                    // Every monster dead and due for a new wave; NewLevel left the quotas used up.
+                    for (int i = 0; i < gui.Monster.Count; i++)
+                    {
+                        ClientGUI1.MonsterTyp m = (ClientGUI1.MonsterTyp)gui.Monster[i];
+                        m.Modus = 2; m.CountDown = 0; m.lvl = 1;
+                        gui.Monster[i] = m;
+                    }
+                    gui.WorkMonsters();
+                    Assert.Equal(11, gui.Phase);
+
+                    Exception error = null;
+                    gui.WorkerAlive = true;
+                    Thread worker = new Thread(() => { try { gui.Game(); } catch (Exception e) { error = e; } });
+                    worker.Start();
+                    // The form's thread takes the game thread's reports (RandomDungeon sends one).
+                    for (int t = 0; t < 1000 && gui.Phase != 10 && worker.IsAlive; t++) { Application.DoEvents(); Thread.Sleep(10); }
+                    gui.WorkerAlive = false;
+                    while (!worker.Join(10)) Application.DoEvents();
+                    Assert.Null(error);
+                    Assert.Equal(10, gui.Phase);
+                    Assert.Equal(1, gui.Dungeon);
+                }
+            }
+            finally
+            {
+                File.Delete("Autosave.dow");
+            }
+        }
+    }
+
+    [Collection("files")]
     public class HallOfFameTests
     {
         static void LoadHiScore(ClientGUI1 gui)
