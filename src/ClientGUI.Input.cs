@@ -514,7 +514,7 @@ namespace Tribes {
 				  // Player3
 				  if (detrigger3 > 0) detrigger3--;
 
-				  if ((CheckKey(57))||(CheckKey(29))||(bFire1)|(bFire2)) {
+				  if ((CheckKey(57))||(bFire1)|(bFire2)) {
 					  if (detrigger3 == 0) {
 						  PlayLobbySound(2);
 						  detrigger3 = 5;
