@@ -680,12 +680,15 @@ namespace Tribes
 
              try
             { 
-                WebResponse resp = req.GetResponse();
-           
-                if (resp == null) return null;
+                using (WebResponse resp = req.GetResponse())
+                {
+                    if (resp == null) return null;
 
-                StreamReader sr = new StreamReader(resp.GetResponseStream());
-                return sr.ReadToEnd().Trim();
+                    using (StreamReader sr = new StreamReader(resp.GetResponseStream()))
+                    {
+                        return sr.ReadToEnd().Trim();
+                    }
+                }
             }
             catch (WebException ex)
             {  }

@@ -120,8 +120,7 @@ namespace Tribes
                 Write(ns, "HTTP/1.1 404 Not Found\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
                 return;
             }
-            // No Content-Length: the reply ends with the connection, so Mono frees it at the end of
-            // the stream although the game never closes its responses.
+            // No Content-Length: the reply ends with the connection.
             Write(ns, "HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\nConnection: close\r\n\r\n" + reply);
         }
 
