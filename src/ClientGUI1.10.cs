@@ -856,6 +856,12 @@ namespace Tribes
 
         private void buttonClean_Click(object sender, EventArgs e)
         {
+            int parsedPort;
+            if (!int.TryParse(txt_Port.Text, out parsedPort))
+            {
+                lbl_error.Text = "Invalid port";
+                return;
+            }
             panel1.Enabled = false;
             bContinueGame = false;
             IP = txt_IP.Text;

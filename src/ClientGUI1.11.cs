@@ -84,6 +84,12 @@ namespace Tribes
 
 		private void button7_Click_1(object sender, System.EventArgs e)
 		{
+			int parsedPort;
+			if(!int.TryParse(txt_Port.Text, out parsedPort))
+			{
+				lbl_error.Text = "Invalid port";
+				return;
+			}
 			this.Text = "Dungeons of Wor II Host";
 			panel1.Enabled = false;
 			bContinueGame = false;
@@ -93,7 +99,6 @@ namespace Tribes
 				HostGame();
 				SpeedFactor = 2;
 			}
-			// Convert.ToInt32 throws on empty or non-numeric port text.
 			port = Convert.ToInt32(txt_Port.Text);
 			Phase = -1;
 			timer1.Interval = 1000;
@@ -152,6 +157,12 @@ namespace Tribes
 
 		private void button11_Click(object sender, System.EventArgs e)
 		{
+			int parsedPort;
+			if(!int.TryParse(txt_Port.Text, out parsedPort))
+			{
+				lbl_error.Text = "Invalid port";
+				return;
+			}
 			this.Text = "Dungeons of Wor II Host";
 			panel1.Enabled = false;
 			// Differs from the new-game handler only in continuing the saved game.
