@@ -1009,6 +1009,7 @@ namespace Tribes
 
             // The roaming count grows with depth: Dungeon 3 gives 80.
             MonsterMax = 32 + Dungeon * 16;
+            int firstRoam = Monster.Count;
             for (a = 0; a < MonsterMax; a++)
             {
                 MonsterTyp M = new MonsterTyp();
@@ -1023,11 +1024,11 @@ namespace Tribes
                     // the loop always ends.
                     if (++lv < 999)
                     {
-                        // A spot is rejected if it shares a 2x2 block with any of the first a
-                        // entries of Monster. (40,17) and (41,16) both map to block (20,8).
+                        // A spot is rejected if it shares a 2x2 block with any of the a roaming
+                        // monsters placed so far. (40,17) and (41,16) both map to block (20,8).
                         for (int l = 0; l < a; l++)
                         {
-                            MonsterTyp XMonster = (MonsterTyp)Monster[l];
+                            MonsterTyp XMonster = (MonsterTyp)Monster[firstRoam + l];
                             if (M.x / 2 == XMonster.x / 2 && M.y / 2 == XMonster.y / 2)
                             {
                                 ja = false;
