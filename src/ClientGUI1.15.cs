@@ -1014,7 +1014,7 @@ namespace Tribes
 
 
 									bDownStairs=true;
-									DigDungeon(cz-1,cx,cy,7,max); // cz-1 for going up level
+									DigDungeon(cz-1,cx,cy,0,max); // cz-1 for going up level
 								}
 								break;
 						}
