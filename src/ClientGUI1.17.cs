@@ -2389,7 +2389,7 @@ namespace Tribes
                         int wallSlot = 0;
                         if (wallWidth > 0)
                         {
-                            int wallX = mx + MAXX - 1 - wallSlot * 2;
+                            int wallX = mx + MAXX - wallWidth * 2 - wallSlot * 2;
                             for (int wy = 0; wy < MAXY / 2; wy++)
                             {
                                 for (int wx = 0; wx < wallWidth * 2; wx++)
@@ -3505,7 +3505,7 @@ namespace Tribes
                                     // A spy already built in this call becomes the thief.
                                     // Otherwise a monster of the same spy type is spawned and
                                     // counts as the level's spy.
-                                    if (this.bSpy)
+                                    if (spyIndex >= 0)
                                     {
                                         this.QuestItemMonster = spyIndex;
                                     }
