@@ -103,8 +103,8 @@ namespace Tribes {
                     }
                 }
                 if ((bogus.lvl == z) && (bogus.x > (x - viewRange)) && (bogus.x < (x + viewRange)) && (bogus.y > (y - viewRange)) && (bogus.y < (y + viewRange))) {
-                    if ((((bogus.Typ != 20)) && (bogus.Aggro < 63))) {
-                        bogus.Aggro = (bogus.Aggro + 1);
+                    if ((((bogus.Modus == 0) && (bogus.Typ != 20)) && (bogus.Aggro > 1))) {
+                        bogus.Aggro = (bogus.Aggro - 1);
                     }
                     if ((((bogus.Modus == 0) && (bogus.Typ != 20)) && (bogus.Aggro > 1))) {
                         bogus.Aggro = (bogus.Aggro - 1);
