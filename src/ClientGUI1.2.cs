@@ -378,7 +378,7 @@ namespace Tribes
 							this.gameBoard[m + 1, n + 1].Floor = (TileIndex)18496;
 						}
 					}
-					if (this.RandNext(8) == 0)
+					if (this.RandNext(8) == 0 && m < mx + num3 - 3 && n < my + num4 - 3)
 					{
 						bool flag2 = true;
 						for (int k2 = 0; k2 < 3; k2++)
