@@ -1571,7 +1571,7 @@ namespace Tribes
 											{	e.Keys=e.Keys-1;Report("Key:"+e.Keys);
 												PlayFightSound(e.x,e.y,32);
 												gameBoard[e.x,e.y].Middle=TileIndex.None;
-												gameBoard[e.x,e.y+1].Middle=TileIndex.None;
+												gameBoard[e.x,e.y-1].Middle=TileIndex.None;
 												int n=1;
 												for(;e.x>=n &&gameBoard[e.x-n,e.y].Middle==(TileIndex)(447);n++)
 												{
