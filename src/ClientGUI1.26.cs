@@ -266,6 +266,7 @@ namespace Tribes
 									int wc=(shopcol+1)*(1000+500*aPlayer.Typ);
 				 
 									if (aPlayer.Score < wc) break;
+									if (aPlayer.Weapon>=shopcol+1) break;
 									aPlayer.Score=aPlayer.Score-wc;
 									int wn=shopcol+1;
 									if (aPlayer.Weapon<wn) {
@@ -326,7 +327,7 @@ namespace Tribes
 				 
 				
 													if (aPlayer.Score < cs) break;
-													if (aPlayer.Scrolls>aPT.MaxScroll) break;
+													if (aPlayer.Scrolls>=aPT.MaxScroll) break;
 													aPlayer.Scrolls=aPlayer.Scrolls+1;
 													aPlayer.Score=aPlayer.Score-cs;
 													if (aPlayer.Scrolls>aPT.MaxScroll) aPlayer.Scrolls=aPT.MaxScroll;
