@@ -363,7 +363,7 @@ namespace Tribes
 				for (int i=0; i<PlayerMax; i++)
 				{
 					PlayerTyp P = (PlayerTyp)Player[i];
-					if (P.x > x-dist && P.dx < x+dist && P.y > y-dist && 
+					if (P.x > x-dist && P.x < x+dist && P.y > y-dist && 
 						P.y<y+dist && P.Modus == 3 && 
 						Math.Abs(P.x-x)+Math.Abs(P.y-y) < mdist)
 					{
@@ -459,7 +459,7 @@ namespace Tribes
 			for (int i=0; i<PlayerMax; i++)
 			{
 				PlayerTyp P = (PlayerTyp)Player[i];
-				if (P.x > x-dist && P.dx < x+dist && P.y > y-dist && 
+				if (P.x > x-dist && P.x < x+dist && P.y > y-dist && 
 					P.y<y+dist && P.Modus == 3 && 
 					Math.Abs(P.x-x)+Math.Abs(P.y-y) < mdist)
 				{
@@ -535,7 +535,7 @@ namespace Tribes
 			for (int i=0; i<PlayerMax; i++)
 			{
 				PlayerTyp P = (PlayerTyp)Player[i];
-				if (P.x > x-dist && P.dx < x+dist && P.y > y-dist && 
+				if (P.x > x-dist && P.x < x+dist && P.y > y-dist && 
 					P.y<y+dist && P.Modus == 3 && 
 					Math.Abs(P.x-x)+Math.Abs(P.y-y) < mdist)
 				{
