@@ -629,7 +629,7 @@ namespace Tribes {
 												// Price grows with hero type: type 2 pays 2000 for
 												// column 0.
 												int price=(shopcol+1)*(1000+500*pl.Typ);
-												if(pl.Score>=price) {
+												if(pl.Score>=price && pl.Weapon<shopcol+1) {
 													pl.Score=pl.Score-price;
 													int wnr=shopcol+1;
 													if(pl.Weapon<wnr) {
@@ -692,7 +692,7 @@ namespace Tribes {
 											switch (shopcol) {
 												case 4 : {
 													int price=5000;
-													if(pl.Score>=price && pl.Scrolls<=pt.MaxScroll) {
+													if(pl.Score>=price && pl.Scrolls<pt.MaxScroll) {
 														pl.Score=pl.Score-price;pl.Scrolls=pl.Scrolls+1;
 														if(pl.Scrolls>pt.MaxScroll) {
 															pl.Scrolls=pt.MaxScroll;
@@ -1059,7 +1059,7 @@ namespace Tribes {
 						Player[i]=pl;
 					}
 				}
-				if(bMouseWay && MouseWayX>0 && MouseWayX<MAX_Lab && MouseWayY>0 && MouseWayY<MAX_Lab) {
+				if(bMouseWay && MouseWayX>=0 && MouseWayX<MAX_Lab && MouseWayY>=0 && MouseWayY<MAX_Lab) {
 					PlayerTyp pl=(PlayerTyp)Player[0];
 					TPlayerTyp pt=(TPlayerTyp)PT[pl.Typ];
 					int nDir=-1;
