@@ -356,7 +356,7 @@ namespace Tribes
 
             try
             {
-                using (StreamReader sr = new StreamReader(fn1))
+                using (StreamReader sr = new StreamReader(fn1, Encoding.Default))
 
                 {
                     int ml = 0;
