@@ -89,6 +89,17 @@ namespace Tribes.Tests
                 AssertHeroesFree(gui, t => t.Ground == (ClientGUI1.TileIndex)18900);
             }
         }
+
+        [Fact]
+        public void LavaFieldAgainstTheBoardEdgeIsLaidOut()
+        {
+            using (ClientGUI1 gui = NewGame(1))
+            {
+                int at = ClientGUI1.MAX_Lab - 12;
+                gui.GreenLavaSurface(at, at, 12, 12);
+                Assert.Equal((ClientGUI1.TileIndex)18566, gui.gameBoard[ClientGUI1.MAX_Lab - 1, ClientGUI1.MAX_Lab - 1].Floor);
+            }
+        }
     }
 
     [Collection("files")]
@@ -277,6 +288,25 @@ namespace Tribes.Tests
                 Assert.Equal(-1, ((ClientGUI1.HiScoreTyp)gui.HiScore[4]).Char1);
                 Assert.Equal(10000, gui.HiScoreEntry);
                 Assert.False(gui.bInternetHiScore);
+            }
+        }
+
+        [Fact]
+        public void EachHeroConfirmsOnlyItsOwnInitialWithItsFireKey()
+        {
+            using (ClientGUI1 gui = DungeonTests.NewGame(1))
+            {
+                LoadHiScore(gui);
+                for (int p = 0; p < 4; p++)
+                {
+                    ClientGUI1.PlayerTyp pl = (ClientGUI1.PlayerTyp)gui.Player[p];
+                    pl.HiScoreRank = p; pl.HiScorePos = 0; pl.HiScoreValue = 3;
+                    gui.Player[p] = pl;
+                }
+                ((Dictionary<int, int>)ViewTests.Field(gui, "engHeld"))[0] = 29;
+                ViewTests.Call(gui, "ReadHiScoreInputQuartett");
+                Assert.Equal(1, ((ClientGUI1.PlayerTyp)gui.Player[1]).HiScorePos);
+                Assert.Equal(0, ((ClientGUI1.PlayerTyp)gui.Player[2]).HiScorePos);
             }
         }
     }

@@ -81,6 +81,21 @@ namespace Tribes.Tests
                     Assert.Equal(900, pl.Score);
                     Assert.Equal(2, pl.Power);
 
+                    // A weapon already held (row 3, column 0) or a full stock of scrolls (row 4,
+                    // column 4) is not sold again: fire there costs nothing.
+                    pl.Score = 20000; pl.Weapon = 1;
+                    pl.Scrolls = ((ClientGUI1.TPlayerTyp)gui.PT[pl.Typ]).MaxScroll;
+                    gui.Player[1] = pl;
+                    Keys(gui, 30);
+                    for (int k = 0; k < 3; k++) Keys(gui, 31);
+                    Keys(gui, 29);
+                    Keys(gui, 31);
+                    for (int k = 0; k < 4; k++) Keys(gui, 32);
+                    Keys(gui, 29);
+                    Assert.Equal(20000, ((ClientGUI1.PlayerTyp)gui.Player[1]).Score);
+                    for (int k = 0; k < 4; k++) Keys(gui, 17);
+                    for (int k = 0; k < 3; k++) Keys(gui, 30);
+
                     // A back to column 0 and fire: out, left of the shop, facing left.
                     Keys(gui, 30);
                     Keys(gui, 29);
