@@ -177,7 +177,7 @@ namespace Tribes {
 														ki.fmode = -1;
 														kp.fmode = -1;
 														if (TEST > 0)
-															Report((((string) ("DuelShot!"))));
+															Report("DuelShot!");
 														try {
 															if ((kp.ShoundSound >= 0) && (GetSoundlistCount() > kp.ShoundSound)) {
 																StopSound(kp.ShoundSound);
@@ -231,7 +231,7 @@ namespace Tribes {
 														ki.fmode = -1;
 														kp.rmode = -1;
 														if (TEST > 0)
-															Report((((string) ("FlakShot!"))));
+															Report("FlakShot!");
 														Player[i] = kp;
 													}
 												}
@@ -331,19 +331,19 @@ namespace Tribes {
 																	kp.dx = 0;
 																	kp.dy = 0;
 																	kp.Modus = 3;
-																	Report((((string) ("Multiplayer"))));
+																	Report("Multiplayer");
 																}
 																kp.fmode = 0;
 																kp.CountDown = 0;
 																if (TEST > 0) {
-																	Report((((string) ("Player " + (i + 1) + " hit"))));
+																	Report("Player " + (i + 1) + " hit");
 																}
 																PlayFightSound(kp.x, kp.y, 6);
 																Player[i] = kp;
 															}
 														} else {
 															if (TEST > 0) {
-																Report((((string) ("Player " + (i + 1) + " Imun:" + kp.PvsPImunCtr))));
+																Report("Player " + (i + 1) + " Imun:" + kp.PvsPImunCtr);
 															}
 															PlayFightSound(kp.x, kp.y, 5);
 														}
@@ -449,7 +449,7 @@ namespace Tribes {
 																}
 																PlayFightSound(km.x, km.y, 10);
 																if (TEST > 0) {
-																	Report(((string) ("Double Score")));
+																	Report("Double Score");
 																}
 																for (n = 0; n < 5; n++) {
 																	RadarHeader[n, 0] = (245 + n);
@@ -498,7 +498,7 @@ namespace Tribes {
 														MonsterCtr++;
 														k++;
 														if (DETAIL > 2) {
-															Report((((string) (MonsterCtr + ". Monster hit."))));
+															Report(MonsterCtr + ". Monster hit.");
 														}
 														PlayFightSound(km.x, km.y, 4);
 														if (kpt.bBoss) {
@@ -548,11 +548,11 @@ namespace Tribes {
 																			ni = Monster.Add(NewMonster);
 																			CheckMob(ni);
 																			if (DETAIL > 0) {
-																				Report(((string) ("Spawn")));
+																				Report("Spawn");
 																			}
 																			st = kpt.SpawnTimer;
 																			if (st < 110) {
-																				Report(((string) ("SpawnTime!")));
+																				Report("SpawnTime!");
 																				st = 150;
 																			}
 																			// Example: SpawnTimer 200 at Dungeon 6 gives 170,
@@ -702,7 +702,7 @@ namespace Tribes {
 									} catch {
 										ki.ShoundSound = -1;
 										if (TEST > 0) {
-											Report((((string) ("Exception Sound Effect"))));
+											Report("Exception Sound Effect");
 										}
 									}
 								}
@@ -712,7 +712,7 @@ namespace Tribes {
 								ki.fmode = -1;
 								if (((ki.fx + dirx[ki.fdir]) >= 0) && ((ki.fy + diry[ki.fdir]) >= 0) && ((ki.fx + dirx[ki.fdir]) < MAX_Lab) && ((ki.fy + diry[ki.fdir]) < MAX_Lab)) {
 									if (gameBoard[ki.fx + dirx[ki.fdir], ki.fy + diry[ki.fdir]].Middle == TileIndex.DoorGreyS) {
-										Report((((string) ("Grey Door shot"))));
+										Report("Grey Door shot");
 										tx = ki.fx + dirx[ki.fdir];
 										ty = ki.fy + diry[ki.fdir];
 										// This walks back to the first door cell of the run and
@@ -725,7 +725,7 @@ namespace Tribes {
 										PlayFightSound(ki.fx, ki.fy, 32);
 									}
 									if (gameBoard[ki.fx + dirx[ki.fdir], ki.fy + diry[ki.fdir]].Middle == TileIndex.DoorGreyN) {
-										Report((((string) ("Grey Door2 shot"))));
+										Report("Grey Door2 shot");
 										tx = ki.fx + dirx[ki.fdir];
 										ty = ki.fy + diry[ki.fdir];
 										for (; gameBoard[tx, ty - 1].Middle == TileIndex.DoorGreyN; ty--)
@@ -740,7 +740,7 @@ namespace Tribes {
 									// Green doors need a green key. Clearing a whole run costs one
 									// key.
 									if (gameBoard[ki.fx + dirx[ki.fdir], ki.fy + diry[ki.fdir]].Middle == TileIndex.DoorGreenS && ki.GreenKeys > 0) {
-										Report((((string) ("Green Door shot"))));
+										Report("Green Door shot");
 										tx = ki.fx + dirx[ki.fdir];
 										ty = ki.fy + diry[ki.fdir];
 										for (; gameBoard[tx - 1, ty].Middle == TileIndex.DoorGreenS; tx--)
@@ -752,7 +752,7 @@ namespace Tribes {
 										ki.GreenKeys--;
 									}
 									if (gameBoard[ki.fx + dirx[ki.fdir], ki.fy + diry[ki.fdir]].Middle == TileIndex.DoorGreenN && ki.GreenKeys > 0) {
-										Report((((string) ("Green Door2 shot"))));
+										Report("Green Door2 shot");
 										tx = ki.fx + dirx[ki.fdir];
 										ty = ki.fy + diry[ki.fdir];
 										for (; gameBoard[tx, ty - 1].Middle == TileIndex.DoorGreenN; ty--)
@@ -1221,9 +1221,9 @@ namespace Tribes {
 							// 25. With ShotSpeed 2 that means flen up to 49. Each door costs one
 							// key however long it is.
 							if ((((ki.flen / kit.ShotSpeed) < 25) && (gameBoard[ki.fx, ki.fy].Middle == TileIndex.DoorN)) && ki.Keys > 0) {
-								Report((((string) ("Door"))));
+								Report("Door");
 								ki.Keys--;
-								Report((((string) ("Key:" + ki.Keys))));
+								Report("Key:" + ki.Keys);
 								PlayFightSound(ki.fx, ki.fy, 32);
 								gameBoard[ki.fx, ki.fy].Middle = TileIndex.None;
 								gameBoard[ki.fx + 1, ki.fy].Middle = TileIndex.None;
@@ -1239,9 +1239,9 @@ namespace Tribes {
 								}
 							}
 							if ((((ki.flen / kit.ShotSpeed) < 25) && (gameBoard[ki.fx, ki.fy].Middle == TileIndex.DoorDwarenS)) && ki.Keys > 0) {
-								Report((((string) ("Door"))));
+								Report("Door");
 								ki.Keys--;
-								Report((((string) ("Key:" + ki.Keys))));
+								Report("Key:" + ki.Keys);
 								gameBoard[ki.fx - 1, ki.fy].Middle = TileIndex.None;
 								gameBoard[ki.fx, ki.fy].Middle = TileIndex.None;
 								PlayFightSound(ki.fx, ki.fy, 32);
@@ -1259,10 +1259,10 @@ namespace Tribes {
 							// "Door2" is reported even when the player has no key. The bridge
 							// opens only if Keys > 0.
 							if (((ki.flen / kit.ShotSpeed) < 25) && (gameBoard[ki.fx, ki.fy].Middle == TileIndex.DrawbridgeE)) {
-								Report((((string) ("Door2"))));
+								Report("Door2");
 								if (ki.Keys > 0) {
 									ki.Keys--;
-									Report((((string) ("Key:" + ki.Keys))));
+									Report("Key:" + ki.Keys);
 									PlayFightSound(ki.fx, ki.fy, 32);
 									gameBoard[ki.fx, ki.fy].Middle = TileIndex.None;
 									gameBoard[ki.fx, ki.fy + 1].Middle = TileIndex.None;
@@ -1279,10 +1279,10 @@ namespace Tribes {
 								}
 							}
 							if (((ki.flen / kit.ShotSpeed) < 25) && (gameBoard[ki.fx, ki.fy].Middle == TileIndex.DrawbridgeW)) {
-								Report((((string) ("Door2b"))));
+								Report("Door2b");
 								if (ki.Keys > 0) {
 									ki.Keys--;
-									Report((((string) ("Key:" + ki.Keys))));
+									Report("Key:" + ki.Keys);
 									PlayFightSound(ki.fx, ki.fy, 32);
 									gameBoard[ki.fx, ki.fy - 1].Middle = TileIndex.None;
 									gameBoard[ki.fx, ki.fy].Middle = TileIndex.None;
@@ -1333,7 +1333,7 @@ namespace Tribes {
 						} catch {
 							ki.ShoundSound = -1;
 							if (TEST > 0) {
-								Report((((string) ("Exception Sound Stop"))));
+								Report("Exception Sound Stop");
 							}
 						}
 					}
