@@ -264,9 +264,9 @@ namespace Tribes
                                     {
                                         switch (ix)
                                         {
-                                            case (int)Direct.Right: Input1[plnr, 0] = true; break; // up
+                                            case (int)Direct.Up: Input1[plnr, 0] = true; break; // up
                                             case (int)Direct.UpRight: Input1[plnr, 0] = true; Input1[plnr, 1] = true; break; // upright
-                                            case (int)Direct.Up: Input1[plnr, 1] = true; break;  // right
+                                            case (int)Direct.Right: Input1[plnr, 1] = true; break;  // right
                                             case (int)Direct.DownRight: Input1[plnr, 1] = true; Input1[plnr, 2] = true; break; // rightdown
                                             case (int)Direct.Down: Input1[plnr, 2] = true; break; // down
                                             case (int)Direct.DownLeft: Input1[plnr, 2] = true; Input1[plnr, 3] = true; break; // downleft
@@ -306,9 +306,9 @@ namespace Tribes
                                             {
                                                 switch (ix)
                                                 {
-                                                    case (int)Direct.Right: Input1[plnr, 0] = true; break; // up
+                                                    case (int)Direct.Up: Input1[plnr, 0] = true; break; // up
                                                     case (int)Direct.UpRight: Input1[plnr, 0] = true; Input1[plnr, 1] = true; break; // upright
-                                                    case (int)Direct.Up: Input1[plnr, 1] = true; break;  // right
+                                                    case (int)Direct.Right: Input1[plnr, 1] = true; break;  // right
                                                     case (int)Direct.DownRight: Input1[plnr, 1] = true; Input1[plnr, 2] = true; break; // rightdown
                                                     case (int)Direct.Down: Input1[plnr, 2] = true; break; // down
                                                     case (int)Direct.DownLeft: Input1[plnr, 2] = true; Input1[plnr, 3] = true; break; // downleft
@@ -324,9 +324,9 @@ namespace Tribes
                                             {
                                                 switch (ix3)
                                                 {
-                                                    case (int)Direct.Right: Input1[plnr, 0] = true; break; // up
+                                                    case (int)Direct.Up: Input1[plnr, 0] = true; break; // up
                                                     case (int)Direct.UpRight: Input1[plnr, 0] = true; Input1[plnr, 1] = true; break; // upright
-                                                    case (int)Direct.Up: Input1[plnr, 1] = true; break;  // right
+                                                    case (int)Direct.Right: Input1[plnr, 1] = true; break;  // right
                                                     case (int)Direct.DownRight: Input1[plnr, 1] = true; Input1[plnr, 2] = true; break; // rightdown
                                                     case (int)Direct.Down: Input1[plnr, 2] = true; break; // down
                                                     case (int)Direct.DownLeft: Input1[plnr, 2] = true; Input1[plnr, 3] = true; break; // downleft
@@ -363,9 +363,9 @@ namespace Tribes
                             {
                                 switch (ix)
                                 {
-                                    case (int)Direct.Right: Input1[plnr, 0] = true; break; // up
+                                    case (int)Direct.Up: Input1[plnr, 0] = true; break; // up
                                     case (int)Direct.UpRight: Input1[plnr, 0] = true; Input1[plnr, 1] = true; break; // upright
-                                    case (int)Direct.Up: Input1[plnr, 1] = true; break;  // right
+                                    case (int)Direct.Right: Input1[plnr, 1] = true; break;  // right
                                     case (int)Direct.DownRight: Input1[plnr, 1] = true; Input1[plnr, 2] = true; break; // rightdown
                                     case (int)Direct.Down: Input1[plnr, 2] = true; break; // down
                                     case (int)Direct.DownLeft: Input1[plnr, 2] = true; Input1[plnr, 3] = true; break; // downleft
@@ -394,9 +394,9 @@ namespace Tribes
                             ix = GetDir4(pp1.rx, pp1.ry, MouseAim2X, MouseAim2Y);
                         switch (ix)
                         {
-                            case (int)Direct.Right: Input1[plnr, 8] = true; break; // up
+                            case (int)Direct.Up: Input1[plnr, 8] = true; break; // up
                             case (int)Direct.UpRight: Input1[plnr, 8] = true; Input1[plnr, 9] = true; break; // upright
-                            case (int)Direct.Up: Input1[plnr, 9] = true; break;  // right
+                            case (int)Direct.Right: Input1[plnr, 9] = true; break;  // right
                             case (int)Direct.DownRight: Input1[plnr, 9] = true; Input1[plnr, 10] = true; break; // rightdown
                             case (int)Direct.Down: Input1[plnr, 10] = true; break; // down
                             case (int)Direct.DownLeft: Input1[plnr, 10] = true; Input1[plnr, 11] = true; break; // downleft
