@@ -112,16 +112,16 @@ namespace Tribes
 			port = Convert.ToInt32(txt_Port.Text);
 
 			string ip = IP;
-			string[] birdNames = ip.Split(new Char [] {'.'});
+			string[] ipParts = ip.Split(new Char [] {'.'});
 			// Only a four-part dotted address is scanned. A host name or an IPv6 address skips the
 			// search.
-			if(birdNames.Length==4)
+			if(ipParts.Length==4)
 			{
 				string r = "Hello";
 				for(int i = 1; i<256; i++ )
 				{
-					string target = "" + birdNames[0] + "." + birdNames[1] 
-						+ "." + birdNames[2] + "." + i + "";
+					string target = "" + ipParts[0] + "." + ipParts[1] 
+						+ "." + ipParts[2] + "." + i + "";
 
 					string q = Send50(target , r );
 					if(q.StartsWith("HelloPlayer"))

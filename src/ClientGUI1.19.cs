@@ -61,10 +61,10 @@ namespace Tribes {
         }
         public void AlarmMobs(int x, int y, int z) {
             for (int i = 0; i < this.Monster.Count; i++) {
-                MonsterTyp bogus = ((MonsterTyp)this.Monster[i]);
+                MonsterTyp mob = ((MonsterTyp)this.Monster[i]);
                 int viewRange = 6;
-                if (bogus.Typ < this.MT.Count) {
-                    TMonsterTyp monster = ((TMonsterTyp)this.MT[bogus.Typ]);
+                if (mob.Typ < this.MT.Count) {
+                    TMonsterTyp monster = ((TMonsterTyp)this.MT[mob.Typ]);
                     if (monster.bUndead) {
                         viewRange = 4;
                     }
@@ -76,25 +76,25 @@ namespace Tribes {
                 int halfRange = (viewRange / 2);
                 // Bounds are strict, so a range of 6 reaches monsters up to 5 tiles away on each
                 // axis, and only on level z.
-                if ((bogus.lvl == z) && (bogus.x > (x - viewRange)) && (bogus.x < (x + viewRange)) && (bogus.y > (y - viewRange)) && (bogus.y < (y + viewRange))) {
-                    if ((((bogus.Modus == 0) && (bogus.Typ != 20)) && (bogus.Aggro < 63))) {
-                        bogus.Aggro = (bogus.Aggro + 1);
+                if ((mob.lvl == z) && (mob.x > (x - viewRange)) && (mob.x < (x + viewRange)) && (mob.y > (y - viewRange)) && (mob.y < (y + viewRange))) {
+                    if ((((mob.Modus == 0) && (mob.Typ != 20)) && (mob.Aggro < 63))) {
+                        mob.Aggro = (mob.Aggro + 1);
                     }
                     // Monsters within half the range gain a second point, capped by 43 + Dungeon
                     // instead of 63.
-                    if ((((bogus.x > (x - halfRange)) && (bogus.x < (x + halfRange))) && (bogus.y > (y - halfRange)) && (bogus.y < (y + halfRange)) && (bogus.Modus == 0) && (bogus.Typ != 20)) && (bogus.Aggro < (43 + this.Dungeon))) {
-                        bogus.Aggro = (bogus.Aggro + 1);
+                    if ((((mob.x > (x - halfRange)) && (mob.x < (x + halfRange))) && (mob.y > (y - halfRange)) && (mob.y < (y + halfRange)) && (mob.Modus == 0) && (mob.Typ != 20)) && (mob.Aggro < (43 + this.Dungeon))) {
+                        mob.Aggro = (mob.Aggro + 1);
                     }
-                    this.Monster[i] = bogus;
+                    this.Monster[i] = mob;
                 }
             }
         }
         public void SatisfyMobs(int x, int y, int z) {
             for (int i = 0; i < this.Monster.Count; i++) {
-                MonsterTyp bogus = ((MonsterTyp)this.Monster[i]);
+                MonsterTyp mob = ((MonsterTyp)this.Monster[i]);
                 int viewRange = 9;
-                if (bogus.Typ < this.MT.Count) {
-                    TMonsterTyp monster = ((TMonsterTyp)this.MT[bogus.Typ]);
+                if (mob.Typ < this.MT.Count) {
+                    TMonsterTyp monster = ((TMonsterTyp)this.MT[mob.Typ]);
                     if (monster.bUndead) {
                         viewRange = 6;
                     }
@@ -102,14 +102,14 @@ namespace Tribes {
                         viewRange = 12;
                     }
                 }
-                if ((bogus.lvl == z) && (bogus.x > (x - viewRange)) && (bogus.x < (x + viewRange)) && (bogus.y > (y - viewRange)) && (bogus.y < (y + viewRange))) {
-                    if ((((bogus.Modus == 0) && (bogus.Typ != 20)) && (bogus.Aggro > 1))) {
-                        bogus.Aggro = (bogus.Aggro - 1);
+                if ((mob.lvl == z) && (mob.x > (x - viewRange)) && (mob.x < (x + viewRange)) && (mob.y > (y - viewRange)) && (mob.y < (y + viewRange))) {
+                    if ((((mob.Modus == 0) && (mob.Typ != 20)) && (mob.Aggro > 1))) {
+                        mob.Aggro = (mob.Aggro - 1);
                     }
-                    if ((((bogus.Modus == 0) && (bogus.Typ != 20)) && (bogus.Aggro > 1))) {
-                        bogus.Aggro = (bogus.Aggro - 1);
+                    if ((((mob.Modus == 0) && (mob.Typ != 20)) && (mob.Aggro > 1))) {
+                        mob.Aggro = (mob.Aggro - 1);
                     }
-                    this.Monster[i] = bogus;
+                    this.Monster[i] = mob;
                 }
             }
         }
