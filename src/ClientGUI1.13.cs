@@ -196,7 +196,7 @@ namespace Tribes
                             if (RandNext(2) == 0)
                             {
                                 h = RandNext(3, 10); v = RandNext(2, 3);
-                                gameBoard[h, v].Foreground = (TileIndex)414;
+                                gameBoard[h, v].Foreground = TileIndex.DoorClosed;
                             }
                         }//Fog
 
@@ -349,8 +349,8 @@ namespace Tribes
                         gameBoard[h, v].Foreground = (TileIndex)2626;
                         // (15,4) had its Ground cleared above, and this pair sits at (14,4) and
                         // (15,4).
-                        gameBoard[14, 4].Middle = (TileIndex)443;
-                        gameBoard[15, 4].Middle = (TileIndex)444;
+                        gameBoard[14, 4].Middle = TileIndex.DoorN;
+                        gameBoard[15, 4].Middle = TileIndex.DoorDwarenS;
                     }
 
                     Report("RandomDungeon" + Dungeon + "<-" + d);

@@ -1965,7 +1965,7 @@ namespace Tribes
                                 {
                                     for (int wx = -innerW + 1; wx < innerW - 1; wx++)
                                     {
-                                        this.gameBoard[mx + halfX + wx, my + halfY - innerH].Middle = (ClientGUI1.TileIndex)390;
+                                        this.gameBoard[mx + halfX + wx, my + halfY - innerH].Middle = ClientGUI1.TileIndex.DoorGreyS;
                                     }
                                     break;
                                 }
@@ -1985,7 +1985,7 @@ namespace Tribes
                                 {
                                     for (int wx = -innerW + 1; wx < innerW - 1; wx++)
                                     {
-                                        this.gameBoard[mx + halfX + wx, my + halfY + innerH - 1].Middle = (ClientGUI1.TileIndex)390;
+                                        this.gameBoard[mx + halfX + wx, my + halfY + innerH - 1].Middle = ClientGUI1.TileIndex.DoorGreyS;
                                     }
                                     break;
                                 }
@@ -2005,7 +2005,7 @@ namespace Tribes
                                 {
                                     for (int wy = -innerH + 1; wy < innerH - 1; wy++)
                                     {
-                                        this.gameBoard[mx + halfX - innerW, my + halfY + wy].Middle = (ClientGUI1.TileIndex)389;
+                                        this.gameBoard[mx + halfX - innerW, my + halfY + wy].Middle = ClientGUI1.TileIndex.DoorGreyN;
                                     }
                                     break;
                                 }
@@ -2025,7 +2025,7 @@ namespace Tribes
                                 {
                                     for (int wy = -innerH + 1; wy < innerH - 1; wy++)
                                     {
-                                        this.gameBoard[mx + halfX + innerW - 1, my + halfY + wy].Middle = (ClientGUI1.TileIndex)389;
+                                        this.gameBoard[mx + halfX + innerW - 1, my + halfY + wy].Middle = ClientGUI1.TileIndex.DoorGreyN;
                                     }
                                     break;
                                 }
@@ -2491,11 +2491,11 @@ namespace Tribes
                                 {
                                     if (this.gameBoard[doorX, my + wy].Ground != ClientGUI1.TileIndex.Block)
                                     {
-                                        this.gameBoard[doorX, my + wy].Middle = (ClientGUI1.TileIndex)443;
+                                        this.gameBoard[doorX, my + wy].Middle = ClientGUI1.TileIndex.DoorN;
                                     }
                                     if (this.gameBoard[doorX, my + wy].Ground != ClientGUI1.TileIndex.Block)
                                     {
-                                        this.gameBoard[doorX + 1, my + wy].Middle = (ClientGUI1.TileIndex)444;
+                                        this.gameBoard[doorX + 1, my + wy].Middle = ClientGUI1.TileIndex.DoorDwarenS;
                                     }
                                 }
                                 // Each locked door uses up one key point stored by keyholes at
@@ -2518,11 +2518,11 @@ namespace Tribes
                                 {
                                     if (this.gameBoard[doorX, my + wy].Ground != ClientGUI1.TileIndex.Block)
                                     {
-                                        this.gameBoard[doorX, my + wy].Middle = (ClientGUI1.TileIndex)443;
+                                        this.gameBoard[doorX, my + wy].Middle = ClientGUI1.TileIndex.DoorN;
                                     }
                                     if (this.gameBoard[doorX, my + wy].Ground != ClientGUI1.TileIndex.Block)
                                     {
-                                        this.gameBoard[doorX + 1, my + wy].Middle = (ClientGUI1.TileIndex)444;
+                                        this.gameBoard[doorX + 1, my + wy].Middle = ClientGUI1.TileIndex.DoorDwarenS;
                                     }
                                 }
                                 this.MetaKeyCtr--;
@@ -2542,11 +2542,11 @@ namespace Tribes
                                 {
                                     if (this.gameBoard[mx + wx, doorY].Ground != ClientGUI1.TileIndex.Block)
                                     {
-                                        this.gameBoard[mx + wx, doorY].Middle = (ClientGUI1.TileIndex)446;
+                                        this.gameBoard[mx + wx, doorY].Middle = ClientGUI1.TileIndex.DrawbridgeE;
                                     }
                                     if (this.gameBoard[mx + wx, doorY + 1].Ground != ClientGUI1.TileIndex.Block)
                                     {
-                                        this.gameBoard[mx + wx, doorY + 1].Middle = (ClientGUI1.TileIndex)447;
+                                        this.gameBoard[mx + wx, doorY + 1].Middle = ClientGUI1.TileIndex.DrawbridgeW;
                                     }
                                 }
                                 this.MetaKeyCtr--;
@@ -2566,11 +2566,11 @@ namespace Tribes
                                 {
                                     if (this.gameBoard[mx + wx, doorY].Ground != ClientGUI1.TileIndex.Block)
                                     {
-                                        this.gameBoard[mx + wx, doorY].Middle = (ClientGUI1.TileIndex)446;
+                                        this.gameBoard[mx + wx, doorY].Middle = ClientGUI1.TileIndex.DrawbridgeE;
                                     }
                                     if (this.gameBoard[mx + wx, doorY + 1].Ground != ClientGUI1.TileIndex.Block)
                                     {
-                                        this.gameBoard[mx + wx, doorY + 1].Middle = (ClientGUI1.TileIndex)447;
+                                        this.gameBoard[mx + wx, doorY + 1].Middle = ClientGUI1.TileIndex.DrawbridgeW;
                                     }
                                 }
                                 this.MetaKeyCtr--;
@@ -2597,7 +2597,7 @@ namespace Tribes
                                 {
                                     // Block cells keep their Middle layer empty, so a fence never
                                     // sits inside a wall.
-                                    this.gameBoard[doorX, my + wy].Middle = (ClientGUI1.TileIndex)389;
+                                    this.gameBoard[doorX, my + wy].Middle = ClientGUI1.TileIndex.DoorGreyN;
                                 }
                             }
                         }
@@ -2614,7 +2614,7 @@ namespace Tribes
                             {
                                 if (this.gameBoard[doorX, my + wy].Ground != ClientGUI1.TileIndex.Block)
                                 {
-                                    this.gameBoard[doorX, my + wy].Middle = (ClientGUI1.TileIndex)389;
+                                    this.gameBoard[doorX, my + wy].Middle = ClientGUI1.TileIndex.DoorGreyN;
                                 }
                             }
                         }
@@ -2630,7 +2630,7 @@ namespace Tribes
                             {
                                 if (this.gameBoard[mx + wx, doorY].Ground != ClientGUI1.TileIndex.Block)
                                 {
-                                    this.gameBoard[mx + wx, doorY].Middle = (ClientGUI1.TileIndex)390;
+                                    this.gameBoard[mx + wx, doorY].Middle = ClientGUI1.TileIndex.DoorGreyS;
                                 }
                             }
                         }
@@ -2646,7 +2646,7 @@ namespace Tribes
                             {
                                 if (this.gameBoard[mx + wx, doorY].Ground != ClientGUI1.TileIndex.Block)
                                 {
-                                    this.gameBoard[mx + wx, doorY].Middle = (ClientGUI1.TileIndex)390;
+                                    this.gameBoard[mx + wx, doorY].Middle = ClientGUI1.TileIndex.DoorGreyS;
                                 }
                             }
                         }
@@ -2703,7 +2703,7 @@ namespace Tribes
                                 // at 1/16.
                                 if (this.RandNext(2) == 0)
                                 {
-                                    this.gameBoard[spotX, spotY].Foreground = (ClientGUI1.TileIndex)414;
+                                    this.gameBoard[spotX, spotY].Foreground = ClientGUI1.TileIndex.DoorClosed;
                                 }
                                 else if (this.RandNext(2) == 0)
                                 {
@@ -2750,7 +2750,7 @@ namespace Tribes
                                     }
                                     else
                                     {
-                                        this.gameBoard[spotX, spotY].Foreground = (ClientGUI1.TileIndex)414;
+                                        this.gameBoard[spotX, spotY].Foreground = ClientGUI1.TileIndex.DoorClosed;
                                     }
                                 }
                                 else
@@ -2778,15 +2778,15 @@ namespace Tribes
                                 // remainder. 416 is the fallback.
                                 if ((this.Dungeon * 2 + this.MetaTileCtr > 20) && (this.RandNext(3) == 0))
                                 {
-                                    this.gameBoard[spotX, spotY].Foreground = (ClientGUI1.TileIndex)448;
+                                    this.gameBoard[spotX, spotY].Foreground = ClientGUI1.TileIndex.WallCracked;
                                 }
                                 else if ((this.Dungeon * 2 + this.MetaTileCtr > 10) && (this.RandNext(3) == 0))
                                 {
-                                    this.gameBoard[spotX, spotY].Foreground = (ClientGUI1.TileIndex)415;
+                                    this.gameBoard[spotX, spotY].Foreground = ClientGUI1.TileIndex.PikesUp;
                                 }
                                 else
                                 {
-                                    this.gameBoard[spotX, spotY].Foreground = (ClientGUI1.TileIndex)416;
+                                    this.gameBoard[spotX, spotY].Foreground = ClientGUI1.TileIndex.PikesDown;
                                 }
                             }
                         }

@@ -1423,7 +1423,7 @@ namespace Tribes
 										}
 										if(e.x+dirx[e.dir]>=0 && e.y+diry[e.dir]>=0 && e.x+dirx[e.dir]<MAX_Lab && e.y+diry[e.dir]<MAX_Lab)
 										{
-											if(gameBoard[e.x+dirx[e.dir],e.y+diry[e.dir]].Middle==(TileIndex)390)
+											if(gameBoard[e.x+dirx[e.dir],e.y+diry[e.dir]].Middle==TileIndex.DoorGreyS)
 											{
 												Report("Grey Door");
 												int x=e.x+dirx[e.dir];
@@ -1432,24 +1432,24 @@ namespace Tribes
 												// clears the whole run to the right. The left walk
 												// has no bound of its own and stops at the first
 												// non-door tile.
-												for(;gameBoard[x-1,y].Middle==(TileIndex)390;x--)
+												for(;gameBoard[x-1,y].Middle==TileIndex.DoorGreyS;x--)
 												{
 												}
-												for(;gameBoard[x,y].Middle==(TileIndex)390;x++)
+												for(;gameBoard[x,y].Middle==TileIndex.DoorGreyS;x++)
 												{
 													gameBoard[x,y].Middle=TileIndex.None;
 												}
 												PlayFightSound(e.x,e.y,(int)SoundFile.KK_DoorOpen);
 											}
-											if(gameBoard[e.x+dirx[e.dir],e.y+diry[e.dir]].Middle==(TileIndex)389)
+											if(gameBoard[e.x+dirx[e.dir],e.y+diry[e.dir]].Middle==TileIndex.DoorGreyN)
 											{
 												Report("Grey Door2");
 												int x=e.x+dirx[e.dir];
 												int y=e.y+diry[e.dir];
-												for(;gameBoard[x,y-1].Middle==(TileIndex)389;y--)
+												for(;gameBoard[x,y-1].Middle==TileIndex.DoorGreyN;y--)
 												{
 												}
-												for(;gameBoard[x,y].Middle==(TileIndex)389;y++)
+												for(;gameBoard[x,y].Middle==TileIndex.DoorGreyN;y++)
 												{
 													gameBoard[x,y].Middle=TileIndex.None;
 												}
@@ -1497,7 +1497,7 @@ namespace Tribes
 										// Key doors are two tiles wide, x and x+1. One key opens
 										// the pair along with every matching tile above and below
 										// it.
-										if(gameBoard[e.x,e.y].Middle==(TileIndex)443 && e.Keys>0)
+										if(gameBoard[e.x,e.y].Middle==TileIndex.DoorN && e.Keys>0)
 										{
 											Report("Door");
 											e.Keys=e.Keys-1;Report("Key:"+e.Keys);
@@ -1505,13 +1505,13 @@ namespace Tribes
 											gameBoard[e.x,e.y].Middle=TileIndex.None;
 											gameBoard[e.x+1,e.y].Middle=TileIndex.None;
 											int n=1;
-											for(;e.y>=n &&gameBoard[e.x,e.y-n].Middle==(TileIndex)(443);n++)
+											for(;e.y>=n &&gameBoard[e.x,e.y-n].Middle==TileIndex.DoorN;n++)
 											{
 												gameBoard[e.x,e.y-n].Middle=TileIndex.None;
 												gameBoard[e.x+1,e.y-n].Middle=TileIndex.None;
 											}
 											n=1;
-											for(;gameBoard[e.x,e.y+n].Middle==(TileIndex)(443);n++)
+											for(;gameBoard[e.x,e.y+n].Middle==TileIndex.DoorN;n++)
 											{
 												gameBoard[e.x,e.y+n].Middle=TileIndex.None;
 												gameBoard[e.x+1,e.y+n].Middle=TileIndex.None;
@@ -1519,7 +1519,7 @@ namespace Tribes
 										}
 										// Entered from the right half, the pair is x-1 and x, and
 										// the run is followed along the left column.
-										if(gameBoard[e.x,e.y].Middle==(TileIndex)444 && e.Keys>0)
+										if(gameBoard[e.x,e.y].Middle==TileIndex.DoorDwarenS && e.Keys>0)
 										{
 											Report("Door");
 											e.Keys=e.Keys-1;Report("Key:"+e.Keys);
@@ -1527,13 +1527,13 @@ namespace Tribes
 											gameBoard[e.x,e.y].Middle=TileIndex.None;
 											PlayFightSound(e.x,e.y,(int)SoundFile.KK_DoorOpen);
 											int n=1;
-											for(;e.y>=n &&gameBoard[e.x-1,e.y-n].Middle==(TileIndex)(443);n++)
+											for(;e.y>=n &&gameBoard[e.x-1,e.y-n].Middle==TileIndex.DoorN;n++)
 											{
 												gameBoard[e.x-1,e.y-n].Middle=TileIndex.None;
 												gameBoard[e.x,e.y-n].Middle=TileIndex.None;
 											}
 											n=1;
-											for(;gameBoard[e.x-1,e.y+n].Middle==(TileIndex)(443);n++)
+											for(;gameBoard[e.x-1,e.y+n].Middle==TileIndex.DoorN;n++)
 											{
 												gameBoard[e.x-1,e.y+n].Middle=TileIndex.None;
 												gameBoard[e.x,e.y+n].Middle=TileIndex.None;
@@ -1542,7 +1542,7 @@ namespace Tribes
 
 										// Horizontal key doors pair rows y and y+1 and extend left
 										// and right. The door is only taken when a key is held.
-										if(gameBoard[e.x,e.y].Middle==(TileIndex)446)
+										if(gameBoard[e.x,e.y].Middle==TileIndex.DrawbridgeE)
 										{
 											Report("Door2");
 											if(e.Keys>0)
@@ -1551,20 +1551,20 @@ namespace Tribes
 												gameBoard[e.x,e.y].Middle=TileIndex.None;
 												gameBoard[e.x,e.y+1].Middle=TileIndex.None;
 												int n=1;
-												for(;e.x>=n &&gameBoard[e.x-n,e.y].Middle==(TileIndex)(446);n++)
+												for(;e.x>=n &&gameBoard[e.x-n,e.y].Middle==TileIndex.DrawbridgeE;n++)
 												{
 													gameBoard[e.x-n,e.y].Middle=TileIndex.None;
 													gameBoard[e.x-n,e.y+1].Middle=TileIndex.None;
 												}
 												n=1;
-												for(;gameBoard[e.x+n,e.y].Middle==(TileIndex)(446);n++)
+												for(;gameBoard[e.x+n,e.y].Middle==TileIndex.DrawbridgeE;n++)
 												{
 													gameBoard[e.x+n,e.y].Middle=TileIndex.None;
 													gameBoard[e.x+n,e.y+1].Middle=TileIndex.None;
 												}
 											}
 										}
-										if(gameBoard[e.x,e.y].Middle==(TileIndex)447)
+										if(gameBoard[e.x,e.y].Middle==TileIndex.DrawbridgeW)
 										{
 											Report("Door2b");
 											if(e.Keys>0)
@@ -1573,13 +1573,13 @@ namespace Tribes
 												gameBoard[e.x,e.y].Middle=TileIndex.None;
 												gameBoard[e.x,e.y-1].Middle=TileIndex.None;
 												int n=1;
-												for(;e.x>=n &&gameBoard[e.x-n,e.y].Middle==(TileIndex)(447);n++)
+												for(;e.x>=n &&gameBoard[e.x-n,e.y].Middle==TileIndex.DrawbridgeW;n++)
 												{
 													gameBoard[e.x-n,e.y-1].Middle=TileIndex.None;
 													gameBoard[e.x-n,e.y].Middle=TileIndex.None;
 												}
 												n=1;
-												for(;gameBoard[e.x+n,e.y].Middle==(TileIndex)(447);n++)
+												for(;gameBoard[e.x+n,e.y].Middle==TileIndex.DrawbridgeW;n++)
 												{
 													gameBoard[e.x+n,e.y-1].Middle=TileIndex.None;
 													gameBoard[e.x+n,e.y].Middle=TileIndex.None;
