@@ -187,7 +187,7 @@ namespace Tribes
 			None,
 			Empty,
 			Block,
-			empty = 0, // same as None: "nothing on this layer" (ClientGUI1.2.cs)
+			empty = 0, // same as None: "nothing on this layer" (ClientGUI1.Surfaces.cs)
 			_17 = 17,
 			WestGate = 17, // FreeWay4 case 16 (Ground 17) is the west gate
 			_18 = 18,
@@ -200,17 +200,17 @@ namespace Tribes
 			Pit_f9 = 249,
 			Pit_fa = 250,
 			Pit_fb = 251,
-			runedkey = 255, // red key a knocked-out hero drops (ClientGUI1.23.cs)
-			St1_r = 255, // red key the key monster drops (ClientGUI1.20.cs)
+			runedkey = 255, // red key a knocked-out hero drops (ClientGUI1.PlayerData.cs)
+			St1_r = 255, // red key the key monster drops (ClientGUI1.WorkMonsters.cs)
 			OpenDoorVertical = 270, // green key: placed as Middle 270, picked up as this
 			food = 352, // food tiles are food+1..food+12 (DropFood: 353 + food)
 			DoorGreyN = 389, // grey doors 389 (vertical run) / 390 (horizontal run)
 			DoorGreyS = 390,
 			EndurancePotion = 406, // rare branch of DropPotion
-			DoorClosed = 414, // same chain as 414/415/416/448 in ClientGUI1.9.cs
+			DoorClosed = 414, // same chain as 414/415/416/448 in ClientGUI1.WorkRocket.cs
 			PikesUp = 415,
 			PikesDown = 416,
-			DoorN = 443, // key doors, same handling as 443/444/446/447 in ClientGUI1.25.cs
+			DoorN = 443, // key doors, same handling as 443/444/446/447 in ClientGUI1.WorkPlayers.cs
 			DoorDwarenS = 444,
 			DrawbridgeE = 446,
 			DrawbridgeW = 447,
@@ -258,7 +258,7 @@ namespace Tribes
 			KeyHole_with_One_Point = 2626, // keys placed in rooms, worth 1..3 key points
 			KeyHole_with_Two_Points = 2627,
 			KeyHole_with_Three_Points = 2628,
-			Sewer_corn_tr_up = 2656, // values from the comments in ClientGUI1.15.cs
+			Sewer_corn_tr_up = 2656, // values from the comments in ClientGUI1.DigDungeon.cs
 			Sewer_corn_br_up = 2657,
 			Sewer_corn_br_down = 2658,
 			Sewer_corn_tr_down = 2659,
