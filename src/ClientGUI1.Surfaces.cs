@@ -286,38 +286,34 @@ namespace Tribes
 		/// </summary>
 		public void GreenLavaSurface(int mx, int my, int w, int h)
 		{
-			int num = mx;
-			int num2 = my;
-			int num3 = w;
-			int num4 = h;
-			for (int i = num + 1; i < num + num3 - 1; i++)
+			for (int i = mx + 1; i < mx + w - 1; i++)
 			{
-				for (int j = num2 + 1; j < num2 + num4 - 1; j++)
+				for (int j = my + 1; j < my + h - 1; j++)
 				{
 					this.gameBoard[i, j].Floor = (TileIndex)18466;
 				}
 			}
 			// The edge loops stop one short of each end, so each corner below is written exactly
 			// once.
-			for (int k = num + 1; k < num + num3 - 1; k++)
+			for (int k = mx + 1; k < mx + w - 1; k++)
 			{
-				this.gameBoard[k, num2].Floor = (TileIndex)18535;
-				this.gameBoard[k, num2 + num4 - 1].Floor = (TileIndex)18565;
+				this.gameBoard[k, my].Floor = (TileIndex)18535;
+				this.gameBoard[k, my + h - 1].Floor = (TileIndex)18565;
 			}
-			for (int l = num2 + 1; l < num2 + num4 - 1; l++)
+			for (int l = my + 1; l < my + h - 1; l++)
 			{
-				this.gameBoard[num, l].Floor = (TileIndex)18549;
-				this.gameBoard[num + num3 - 1, l].Floor = (TileIndex)18551;
+				this.gameBoard[mx, l].Floor = (TileIndex)18549;
+				this.gameBoard[mx + w - 1, l].Floor = (TileIndex)18551;
 			}
-			this.gameBoard[num, num2].Floor = (TileIndex)18534;
-			this.gameBoard[num + num3 - 1, num2].Floor = (TileIndex)18536;
-			this.gameBoard[num, num2 + num4 - 1].Floor = (TileIndex)18564;
-			this.gameBoard[num + num3 - 1, num2 + num4 - 1].Floor = (TileIndex)18566;
+			this.gameBoard[mx, my].Floor = (TileIndex)18534;
+			this.gameBoard[mx + w - 1, my].Floor = (TileIndex)18536;
+			this.gameBoard[mx, my + h - 1].Floor = (TileIndex)18564;
+			this.gameBoard[mx + w - 1, my + h - 1].Floor = (TileIndex)18566;
 			// Scattering runs after the border is written, so the block tests below see border
 			// tiles and reject any block that touches the border.
-			for (int m = num + 1; m < num + num3 - 1; m++)
+			for (int m = mx + 1; m < mx + w - 1; m++)
 			{
-				for (int n = num2 + 1; n < num2 + num4 - 1; n++)
+				for (int n = my + 1; n < my + h - 1; n++)
 				{
 					// The rolls are independent and each later hit overwrites an earlier one, so
 					// the last roll that hits decides the tile.
@@ -378,7 +374,7 @@ namespace Tribes
 							this.gameBoard[m + 1, n + 1].Floor = (TileIndex)18496;
 						}
 					}
-					if (this.RandNext(8) == 0 && m < mx + num3 - 3 && n < my + num4 - 3)
+					if (this.RandNext(8) == 0 && m < mx + w - 3 && n < my + h - 3)
 					{
 						bool flag2 = true;
 						for (int k2 = 0; k2 < 3; k2++)
@@ -431,34 +427,30 @@ namespace Tribes
 		/// </summary>
 		public void StoneSurface(int mx, int my, int w, int h, bool bCrater)
 		{
-			int num = mx;
-			int num2 = my;
-			int num3 = w;
-			int num4 = h;
-			for (int i = num + 1; i < num + num3 - 1; i++)
+			for (int i = mx + 1; i < mx + w - 1; i++)
 			{
-				for (int j = num2 + 1; j < num2 + num4 - 1; j++)
+				for (int j = my + 1; j < my + h - 1; j++)
 				{
 					this.gameBoard[i, j].Floor = (TileIndex)18673;
 				}
 			}
-			for (int k = num + 1; k < num + num3 - 1; k++)
+			for (int k = mx + 1; k < mx + w - 1; k++)
 			{
-				this.gameBoard[k, num2].Floor = (TileIndex)18676;
-				this.gameBoard[k, num2 + num4 - 1].Floor = (TileIndex)18646;
+				this.gameBoard[k, my].Floor = (TileIndex)18676;
+				this.gameBoard[k, my + h - 1].Floor = (TileIndex)18646;
 			}
-			for (int l = num2 + 1; l < num2 + num4 - 1; l++)
+			for (int l = my + 1; l < my + h - 1; l++)
 			{
-				this.gameBoard[num, l].Floor = (TileIndex)18662;
-				this.gameBoard[num + num3 - 1, l].Floor = (TileIndex)18660;
+				this.gameBoard[mx, l].Floor = (TileIndex)18662;
+				this.gameBoard[mx + w - 1, l].Floor = (TileIndex)18660;
 			}
-			this.gameBoard[num, num2].Floor = (TileIndex)18706;
-			this.gameBoard[num + num3 - 1, num2].Floor = (TileIndex)18705;
-			this.gameBoard[num, num2 + num4 - 1].Floor = (TileIndex)18691;
-			this.gameBoard[num + num3 - 1, num2 + num4 - 1].Floor = (TileIndex)18690;
-			for (int m = num + 1; m < num + num3 - 1; m++)
+			this.gameBoard[mx, my].Floor = (TileIndex)18706;
+			this.gameBoard[mx + w - 1, my].Floor = (TileIndex)18705;
+			this.gameBoard[mx, my + h - 1].Floor = (TileIndex)18691;
+			this.gameBoard[mx + w - 1, my + h - 1].Floor = (TileIndex)18690;
+			for (int m = mx + 1; m < mx + w - 1; m++)
 			{
-				for (int n = num2 + 1; n < num2 + num4 - 1; n++)
+				for (int n = my + 1; n < my + h - 1; n++)
 				{
 					if (this.gameBoard[m, n].Floor == (TileIndex)18673)
 					{
@@ -484,7 +476,7 @@ namespace Tribes
 						}
 						// m < mx + w - 2 keeps m + 1, the far cell of a 2x2 block, inside the
 						// interior. The 3x3 test below uses - 3 so that m + 2 stays inside.
-						if (m < mx + num3 - 2 && n < my + num4 - 2)
+						if (m < mx + w - 2 && n < my + h - 2)
 						{
 							if (this.RandNext(ClientGUI1.MAX_Lab) == 0)
 							{
@@ -517,7 +509,7 @@ namespace Tribes
 								}
 							}
 						}
-						if (bCrater && m < mx + num3 - 3 && n < my + num4 - 3 && this.RandNext(32) == 0)
+						if (bCrater && m < mx + w - 3 && n < my + h - 3 && this.RandNext(32) == 0)
 						{
 							bool flag2 = true;
 							for (int m2 = 0; m2 < 3; m2++)
@@ -569,39 +561,35 @@ namespace Tribes
 		/// </summary>
 		public void DarkGreenSurface(int mx, int my, int w, int h)
 		{
-			int num = mx;
-			int num2 = my;
-			int num3 = w;
-			int num4 = h;
 			int num5 = 18478;
-			for (int i = num + 1; i < num + num3 - 1; i++)
+			for (int i = mx + 1; i < mx + w - 1; i++)
 			{
-				for (int j = num2 + 1; j < num2 + num4 - 1; j++)
+				for (int j = my + 1; j < my + h - 1; j++)
 				{
 					this.gameBoard[i, j].Floor = (TileIndex)num5;
 				}
 			}
-			for (int k = num + 1; k < num + num3 - 1; k++)
+			for (int k = mx + 1; k < mx + w - 1; k++)
 			{
-				this.gameBoard[k, num2].Floor = (TileIndex)(num5 - 15);
-				this.gameBoard[k, num2 + num4 - 1].Floor = (TileIndex)(num5 + 15);
+				this.gameBoard[k, my].Floor = (TileIndex)(num5 - 15);
+				this.gameBoard[k, my + h - 1].Floor = (TileIndex)(num5 + 15);
 			}
-			for (int l = num2 + 1; l < num2 + num4 - 1; l++)
+			for (int l = my + 1; l < my + h - 1; l++)
 			{
-				this.gameBoard[num, l].Floor = (TileIndex)(num5 - 1);
-				this.gameBoard[num + num3 - 1, l].Floor = (TileIndex)(num5 + 1);
+				this.gameBoard[mx, l].Floor = (TileIndex)(num5 - 1);
+				this.gameBoard[mx + w - 1, l].Floor = (TileIndex)(num5 + 1);
 			}
-			this.gameBoard[num, num2].Floor = (TileIndex)(num5 - 16);
-			this.gameBoard[num + num3 - 1, num2].Floor = (TileIndex)(num5 - 14);
-			this.gameBoard[num, num2 + num4 - 1].Floor = (TileIndex)(num5 + 14);
-			this.gameBoard[num + num3 - 1, num2 + num4 - 1].Floor = (TileIndex)(num5 + 16);
-			for (int m = num + 1; m < num + num3 - 1; m++)
+			this.gameBoard[mx, my].Floor = (TileIndex)(num5 - 16);
+			this.gameBoard[mx + w - 1, my].Floor = (TileIndex)(num5 - 14);
+			this.gameBoard[mx, my + h - 1].Floor = (TileIndex)(num5 + 14);
+			this.gameBoard[mx + w - 1, my + h - 1].Floor = (TileIndex)(num5 + 16);
+			for (int m = mx + 1; m < mx + w - 1; m++)
 			{
-				for (int n = num2 + 1; n < num2 + num4 - 1; n++)
+				for (int n = my + 1; n < my + h - 1; n++)
 				{
 					if ((int)this.gameBoard[m, n].Floor == num5)
 					{
-						if (m < mx + num3 - 2 && n < my + num4 - 2 && this.RandNext(32) == 0)
+						if (m < mx + w - 2 && n < my + h - 2 && this.RandNext(32) == 0)
 						{
 							bool flag = true;
 							for (int i2 = 0; i2 < 2; i2++)
@@ -641,35 +629,31 @@ namespace Tribes
 		/// </summary>
 		public void SwampSurface(int mx, int my, int w, int h)
 		{
-			int num = mx;
-			int num2 = my;
-			int num3 = w;
-			int num4 = h;
 			int num5 = 18475;
-			for (int i = num + 1; i < num + num3 - 1; i++)
+			for (int i = mx + 1; i < mx + w - 1; i++)
 			{
-				for (int j = num2 + 1; j < num2 + num4 - 1; j++)
+				for (int j = my + 1; j < my + h - 1; j++)
 				{
 					this.gameBoard[i, j].Floor = (TileIndex)num5;
 				}
 			}
-			for (int k = num + 1; k < num + num3 - 1; k++)
+			for (int k = mx + 1; k < mx + w - 1; k++)
 			{
-				this.gameBoard[k, num2].Floor = (TileIndex)(num5 - 15);
-				this.gameBoard[k, num2 + num4 - 1].Floor = (TileIndex)(num5 + 15);
+				this.gameBoard[k, my].Floor = (TileIndex)(num5 - 15);
+				this.gameBoard[k, my + h - 1].Floor = (TileIndex)(num5 + 15);
 			}
-			for (int l = num2 + 1; l < num2 + num4 - 1; l++)
+			for (int l = my + 1; l < my + h - 1; l++)
 			{
-				this.gameBoard[num, l].Floor = (TileIndex)(num5 - 1);
-				this.gameBoard[num + num3 - 1, l].Floor = (TileIndex)(num5 + 1);
+				this.gameBoard[mx, l].Floor = (TileIndex)(num5 - 1);
+				this.gameBoard[mx + w - 1, l].Floor = (TileIndex)(num5 + 1);
 			}
-			this.gameBoard[num, num2].Floor = (TileIndex)(num5 - 16);
-			this.gameBoard[num + num3 - 1, num2].Floor = (TileIndex)(num5 - 14);
-			this.gameBoard[num, num2 + num4 - 1].Floor = (TileIndex)(num5 + 14);
-			this.gameBoard[num + num3 - 1, num2 + num4 - 1].Floor = (TileIndex)(num5 + 16);
-			for (int m = num + 1; m < num + num3 - 1; m++)
+			this.gameBoard[mx, my].Floor = (TileIndex)(num5 - 16);
+			this.gameBoard[mx + w - 1, my].Floor = (TileIndex)(num5 - 14);
+			this.gameBoard[mx, my + h - 1].Floor = (TileIndex)(num5 + 14);
+			this.gameBoard[mx + w - 1, my + h - 1].Floor = (TileIndex)(num5 + 16);
+			for (int m = mx + 1; m < mx + w - 1; m++)
 			{
-				for (int n = num2 + 1; n < num2 + num4 - 1; n++)
+				for (int n = my + 1; n < my + h - 1; n++)
 				{
 					if ((int)this.gameBoard[m, n].Floor == num5)
 					{
@@ -681,7 +665,7 @@ namespace Tribes
 						{
 							this.gameBoard[m, n].Floor = (TileIndex)18538;
 						}
-						if (m < mx + num3 - 2 && n < my + num4 - 2 && this.RandNext(32) == 0)
+						if (m < mx + w - 2 && n < my + h - 2 && this.RandNext(32) == 0)
 						{
 							bool flag = true;
 							for (int i2 = 0; i2 < 2; i2++)
@@ -725,37 +709,33 @@ namespace Tribes
 		/// </summary>
 		public void IceSurface(int mx, int my, int w, int h, bool bWood)
 		{
-			int num = mx;
-			int num2 = my;
-			int num3 = w;
-			int num4 = h;
 			int num5 = 18745;
 			int num6 = 18742;
 			int num7 = 18771;
-			for (int i = num + 1; i < num + num3 - 1; i++)
+			for (int i = mx + 1; i < mx + w - 1; i++)
 			{
-				for (int j = num2 + 1; j < num2 + num4 - 1; j++)
+				for (int j = my + 1; j < my + h - 1; j++)
 				{
 					this.gameBoard[i, j].Floor = (TileIndex)num5;
 				}
 			}
-			for (int k = num + 1; k < num + num3 - 1; k++)
+			for (int k = mx + 1; k < mx + w - 1; k++)
 			{
-				this.gameBoard[k, num2].Floor = (TileIndex)(num6 + 15);
-				this.gameBoard[k, num2 + num4 - 1].Floor = (TileIndex)(num6 - 15);
+				this.gameBoard[k, my].Floor = (TileIndex)(num6 + 15);
+				this.gameBoard[k, my + h - 1].Floor = (TileIndex)(num6 - 15);
 			}
-			for (int l = num2 + 1; l < num2 + num4 - 1; l++)
+			for (int l = my + 1; l < my + h - 1; l++)
 			{
-				this.gameBoard[num, l].Floor = (TileIndex)(num6 + 1);
-				this.gameBoard[num + num3 - 1, l].Floor = (TileIndex)(num6 - 1);
+				this.gameBoard[mx, l].Floor = (TileIndex)(num6 + 1);
+				this.gameBoard[mx + w - 1, l].Floor = (TileIndex)(num6 - 1);
 			}
-			this.gameBoard[num, num2].Floor = (TileIndex)(num7 + 15 + 1);
-			this.gameBoard[num + num3 - 1, num2].Floor = (TileIndex)(num7 + 15);
-			this.gameBoard[num, num2 + num4 - 1].Floor = (TileIndex)(num7 + 1);
-			this.gameBoard[num + num3 - 1, num2 + num4 - 1].Floor = (TileIndex)num7;
-			for (int m = num + 1; m < num + num3 - 1; m++)
+			this.gameBoard[mx, my].Floor = (TileIndex)(num7 + 15 + 1);
+			this.gameBoard[mx + w - 1, my].Floor = (TileIndex)(num7 + 15);
+			this.gameBoard[mx, my + h - 1].Floor = (TileIndex)(num7 + 1);
+			this.gameBoard[mx + w - 1, my + h - 1].Floor = (TileIndex)num7;
+			for (int m = mx + 1; m < mx + w - 1; m++)
 			{
-				for (int n = num2 + 1; n < num2 + num4 - 1; n++)
+				for (int n = my + 1; n < my + h - 1; n++)
 				{
 					if ((int)this.gameBoard[m, n].Floor == num5)
 					{
@@ -776,7 +756,7 @@ namespace Tribes
 						{
 							this.gameBoard[m, n].Floor = (TileIndex)18835;
 						}
-						if (m < mx + num3 - 2 && n < my + num4 - 2)
+						if (m < mx + w - 2 && n < my + h - 2)
 						{
 							if (bWood && this.RandNext(ClientGUI1.MAX_Lab) == 0)
 							{
@@ -809,7 +789,7 @@ namespace Tribes
 						}
 						// m < mx + w - 3 keeps m + 2 inside the interior. The 3x3 blocks here
 						// share rows and offsets with Crater's ice branch.
-						if (m < mx + num3 - 3 && n < my + num4 - 3)
+						if (m < mx + w - 3 && n < my + h - 3)
 						{
 							if (this.RandNext(48) == 0)
 							{
@@ -880,7 +860,7 @@ namespace Tribes
 						}
 						// The bound keeps the last patch cell m + num10 - 1 at or before mx + w -
 						// 2, the last interior column; the same holds for rows.
-						if (m < mx + num3 - num10 && n < my + num4 - num11 && this.RandNext(num12) == 0)
+						if (m < mx + w - num10 && n < my + h - num11 && this.RandNext(num12) == 0)
 						{
 							bool flag4 = true;
 							for (int u = 0; u < num10; u++)
@@ -915,35 +895,31 @@ namespace Tribes
 		/// </summary>
 		public void DarkIceSurface(int mx, int my, int w, int h)
 		{
-			int num = mx;
-			int num2 = my;
-			int num3 = w;
-			int num4 = h;
 			int num5 = 18838;
-			for (int i = num + 1; i < num + num3 - 1; i++)
+			for (int i = mx + 1; i < mx + w - 1; i++)
 			{
-				for (int j = num2 + 1; j < num2 + num4 - 1; j++)
+				for (int j = my + 1; j < my + h - 1; j++)
 				{
 					this.gameBoard[i, j].Floor = (TileIndex)num5;
 				}
 			}
-			for (int k = num + 1; k < num + num3 - 1; k++)
+			for (int k = mx + 1; k < mx + w - 1; k++)
 			{
-				this.gameBoard[k, num2].Floor = (TileIndex)(num5 - 15);
-				this.gameBoard[k, num2 + num4 - 1].Floor = (TileIndex)(num5 + 15);
+				this.gameBoard[k, my].Floor = (TileIndex)(num5 - 15);
+				this.gameBoard[k, my + h - 1].Floor = (TileIndex)(num5 + 15);
 			}
-			for (int l = num2 + 1; l < num2 + num4 - 1; l++)
+			for (int l = my + 1; l < my + h - 1; l++)
 			{
-				this.gameBoard[num, l].Floor = (TileIndex)(num5 - 1);
-				this.gameBoard[num + num3 - 1, l].Floor = (TileIndex)(num5 + 1);
+				this.gameBoard[mx, l].Floor = (TileIndex)(num5 - 1);
+				this.gameBoard[mx + w - 1, l].Floor = (TileIndex)(num5 + 1);
 			}
-			this.gameBoard[num, num2].Floor = (TileIndex)(num5 - 16);
-			this.gameBoard[num + num3 - 1, num2].Floor = (TileIndex)(num5 - 14);
-			this.gameBoard[num, num2 + num4 - 1].Floor = (TileIndex)(num5 + 14);
-			this.gameBoard[num + num3 - 1, num2 + num4 - 1].Floor = (TileIndex)(num5 + 16);
-			for (int m = num + 1; m < num + num3 - 1; m++)
+			this.gameBoard[mx, my].Floor = (TileIndex)(num5 - 16);
+			this.gameBoard[mx + w - 1, my].Floor = (TileIndex)(num5 - 14);
+			this.gameBoard[mx, my + h - 1].Floor = (TileIndex)(num5 + 14);
+			this.gameBoard[mx + w - 1, my + h - 1].Floor = (TileIndex)(num5 + 16);
+			for (int m = mx + 1; m < mx + w - 1; m++)
 			{
-				for (int n = num2 + 1; n < num2 + num4 - 1; n++)
+				for (int n = my + 1; n < my + h - 1; n++)
 				{
 					if ((int)this.gameBoard[m, n].Floor == num5)
 					{
@@ -967,37 +943,33 @@ namespace Tribes
 		/// </summary>
 		public void BrokenSurface(int mx, int my, int w, int h, bool bWood)
 		{
-			int num = mx;
-			int num2 = my;
-			int num3 = w;
-			int num4 = h;
 			int num5 = 18916;
 			int num6 = 18922;
 			int num7 = 19035;
-			for (int i = num + 1; i < num + num3 - 1; i++)
+			for (int i = mx + 1; i < mx + w - 1; i++)
 			{
-				for (int j = num2 + 1; j < num2 + num4 - 1; j++)
+				for (int j = my + 1; j < my + h - 1; j++)
 				{
 					this.gameBoard[i, j].Floor = (TileIndex)num5;
 				}
 			}
-			for (int k = num + 1; k < num + num3 - 1; k++)
+			for (int k = mx + 1; k < mx + w - 1; k++)
 			{
-				this.gameBoard[k, num2].Floor = (TileIndex)(num6 + 15);
-				this.gameBoard[k, num2 + num4 - 1].Floor = (TileIndex)(num6 - 15);
+				this.gameBoard[k, my].Floor = (TileIndex)(num6 + 15);
+				this.gameBoard[k, my + h - 1].Floor = (TileIndex)(num6 - 15);
 			}
-			for (int l = num2 + 1; l < num2 + num4 - 1; l++)
+			for (int l = my + 1; l < my + h - 1; l++)
 			{
-				this.gameBoard[num, l].Floor = (TileIndex)(num6 + 1);
-				this.gameBoard[num + num3 - 1, l].Floor = (TileIndex)(num6 - 1);
+				this.gameBoard[mx, l].Floor = (TileIndex)(num6 + 1);
+				this.gameBoard[mx + w - 1, l].Floor = (TileIndex)(num6 - 1);
 			}
-			this.gameBoard[num, num2].Floor = (TileIndex)(num7 + 15 + 1);
-			this.gameBoard[num + num3 - 1, num2].Floor = (TileIndex)(num7 + 15);
-			this.gameBoard[num, num2 + num4 - 1].Floor = (TileIndex)(num7 + 1);
-			this.gameBoard[num + num3 - 1, num2 + num4 - 1].Floor = (TileIndex)num7;
-			for (int m = num + 1; m < num + num3 - 1; m++)
+			this.gameBoard[mx, my].Floor = (TileIndex)(num7 + 15 + 1);
+			this.gameBoard[mx + w - 1, my].Floor = (TileIndex)(num7 + 15);
+			this.gameBoard[mx, my + h - 1].Floor = (TileIndex)(num7 + 1);
+			this.gameBoard[mx + w - 1, my + h - 1].Floor = (TileIndex)num7;
+			for (int m = mx + 1; m < mx + w - 1; m++)
 			{
-				for (int n = num2 + 1; n < num2 + num4 - 1; n++)
+				for (int n = my + 1; n < my + h - 1; n++)
 				{
 					if ((int)this.gameBoard[m, n].Floor == num5)
 					{
@@ -1010,7 +982,7 @@ namespace Tribes
 						{
 							this.gameBoard[m, n].Floor = (TileIndex)(19065 + this.RandNext(num8));
 						}
-						if (m < mx + num3 - 2 && n < my + num4 - 2 && this.RandNext(64) == 0)
+						if (m < mx + w - 2 && n < my + h - 2 && this.RandNext(64) == 0)
 						{
 							bool flag = true;
 							for (int i2 = 0; i2 < 2; i2++)
@@ -1040,7 +1012,7 @@ namespace Tribes
 								}
 							}
 						}
-						if (m < mx + num3 - 3 && n < my + num4 - 3 && this.RandNext(32) == 0)
+						if (m < mx + w - 3 && n < my + h - 3 && this.RandNext(32) == 0)
 						{
 							bool flag2 = true;
 							for (int m2 = 0; m2 < 3; m2++)
@@ -1071,7 +1043,7 @@ namespace Tribes
 								}
 							}
 						}
-						if (m < mx + num3 - 3 && n < my + num4 - 3 && this.RandNext(32) == 0)
+						if (m < mx + w - 3 && n < my + h - 3 && this.RandNext(32) == 0)
 						{
 							bool flag3 = true;
 							for (int q = 0; q < 3; q++)
