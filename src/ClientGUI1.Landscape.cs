@@ -18,10 +18,6 @@ namespace Tribes
 			// details. w and h must be at least 2, and the whole rectangle must lie inside
 			// gameBoard; nothing here checks bounds. With w or h of 2 there is no interior, so
 			// only the ring is written.
-			int sx = mx;
-			int sy = my;
-			int sw = w;
-			int sh = h;
 
 			//add random sand tiles
 			int iFloorIndex = 18973;
@@ -29,9 +25,9 @@ namespace Tribes
 			int iWallLeft      = 19012;
 			int iWallCorner    = 19043;
 
-			for (int i = sx+1; i < sx+sw-1; i++)
+			for (int i = mx+1; i < mx+w-1; i++)
 			{
-				for (int j = sy+1; j < sy+sh-1; j++)
+				for (int j = my+1; j < my+h-1; j++)
 				{
 					gameBoard[i, j].Floor = (Tribes.ClientGUI1.TileIndex) iFloorIndex;
 				}
@@ -39,28 +35,28 @@ namespace Tribes
 
 
 			// design walls
-			for (int a = sx+1; a < sx+sw-1; a++)
+			for (int a = mx+1; a < mx+w-1; a++)
 			{
 				// Tile indices are read as rows of 15: ±15 moves one sheet row and ±1 moves one
 				// column. The edge loops skip the corners, which are set afterwards.
-				gameBoard[a, sy].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft+15);
-				gameBoard[a, sy + sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft-15);
+				gameBoard[a, my].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft+15);
+				gameBoard[a, my + h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft-15);
 			}
-			for (int b = sy+1; b < sy+sh-1; b++)
+			for (int b = my+1; b < my+h-1; b++)
 			{
-				gameBoard[sx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft+1);
-				gameBoard[sx + sw-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft-1);
+				gameBoard[mx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft+1);
+				gameBoard[mx + w-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft-1);
 			}
 
 			// corners 
-			gameBoard[sx, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+15+1);
-			gameBoard[sx+sw-1, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+15);
-			gameBoard[sx, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+1);
-			gameBoard[sx+sw-1, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iWallCorner+0);
+			gameBoard[mx, my].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+15+1);
+			gameBoard[mx+w-1, my].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+15);
+			gameBoard[mx, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+1);
+			gameBoard[mx+w-1, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iWallCorner+0);
 
 			// floor details: 10 * 15
-			for(int i=sx+1; i<sx+sw-1; i++) {
-				for(int j=sy+1; j<sy+sh-1; j++) {
+			for(int i=mx+1; i<mx+w-1; i++) {
+				for(int j=my+1; j<my+h-1; j++) {
 					// This test runs once per tile, before detail 1. When detail 1 replaces this
 					// tile (1 in 8), the block tests below fail at (i,j), so at most one detail
 					// starts here.
@@ -75,9 +71,9 @@ namespace Tribes
 							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) (19080+RandNext(iFDNumbers));
 
 						// floor detail 2
-						if (i < sx + sw - 2 && j < sy + sh - 2 && RandNext(MAX_Lab) == 0)
+						if (i < mx + w - 2 && j < my + h - 2 && RandNext(MAX_Lab) == 0)
 						{
-							// The bound i < sx+sw-2 keeps the 2x2 block off the right and bottom
+							// The bound i < mx+w-2 keeps the 2x2 block off the right and bottom
 							// walls. All four tiles must still be plain floor with Ground 0, so a
 							// block never overlaps an earlier one. The tiles are 19039, 19040,
 							// 19054 and 19055.
@@ -105,7 +101,7 @@ namespace Tribes
 						}
 
 						// floor detail 3
-						if (i < sx + sw - 3 && j < sy + sh - 3 && RandNext(32) == 0)
+						if (i < mx + w - 3 && j < my + h - 3 && RandNext(32) == 0)
 						{
 							bool bpattern5 = true;
 							for (int dx = 0; dx < 3 && bpattern5; dx++)
@@ -141,10 +137,6 @@ namespace Tribes
 		// generate surfaces
 		public void TechSurface(int mx, int my, int w, int h)
 		{
-			int sx = mx;
-			int sy = my;
-			int sw = w;
-			int sh = h;
 
 			//add random Tech tiles
 			int iFloorIndex = 19180;
@@ -152,9 +144,9 @@ namespace Tribes
 			int iWallLeft      = 19171;
 			int iWallCorner    = 19200;
 
-			for (int i = sx+1; i < sx+sw-1; i++)
+			for (int i = mx+1; i < mx+w-1; i++)
 			{
-				for (int j = sy+1; j < sy+sh-1; j++)
+				for (int j = my+1; j < my+h-1; j++)
 				{
 					gameBoard[i, j].Floor = (Tribes.ClientGUI1.TileIndex) iFloorIndex;
 				}
@@ -162,26 +154,26 @@ namespace Tribes
 
 
 			// design walls
-			for (int a = sx+1; a < sx+sw-1; a++)
+			for (int a = mx+1; a < mx+w-1; a++)
 			{
-				gameBoard[a, sy].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft+15);
-				gameBoard[a, sy + sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft-15);
+				gameBoard[a, my].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft+15);
+				gameBoard[a, my + h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft-15);
 			}
-			for (int b = sy+1; b < sy+sh-1; b++)
+			for (int b = my+1; b < my+h-1; b++)
 			{
-				gameBoard[sx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft+1);
-				gameBoard[sx + sw-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft-1);
+				gameBoard[mx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft+1);
+				gameBoard[mx + w-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iWallLeft-1);
 			}
 
 			// corners 
-			gameBoard[sx, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+15+1);
-			gameBoard[sx+sw-1, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+15);
-			gameBoard[sx, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+1);
-			gameBoard[sx+sw-1, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iWallCorner+0);
+			gameBoard[mx, my].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+15+1);
+			gameBoard[mx+w-1, my].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+15);
+			gameBoard[mx, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex)(iWallCorner+1);
+			gameBoard[mx+w-1, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iWallCorner+0);
 
 			// floor details: 10 * 15
-			for(int i=sx+1; i<sx+sw-1; i++) {
-				for(int j=sy+1; j<sy+sh-1; j++) {
+			for(int i=mx+1; i<mx+w-1; i++) {
+				for(int j=my+1; j<my+h-1; j++) {
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						int iFDNumbers = 5;
 
@@ -191,7 +183,7 @@ namespace Tribes
 
 
 						// floor detail 2
-						if (i < sx + sw - 2 && j < sy + sh - 2 && RandNext(MAX_Lab) == 0)
+						if (i < mx + w - 2 && j < my + h - 2 && RandNext(MAX_Lab) == 0)
 						{
 							bool bpattern1 = true;
 							for (int dx = 0; dx < 2 && bpattern1; dx++)
@@ -218,7 +210,7 @@ namespace Tribes
 						}
 
 						// floor detail 3
-						if (i < sx + sw - 3 && j < sy + sh - 3 && RandNext(32) == 0)
+						if (i < mx + w - 3 && j < my + h - 3 && RandNext(32) == 0)
 						{
 							bool bpattern5 = true;
 							for (int dx = 0; dx < 3 && bpattern5; dx++)
@@ -253,17 +245,13 @@ namespace Tribes
 		// generate surfaces
 		public void LavaMetalSurface(int mx, int my, int w, int h)
 		{
-			int sx = mx;
-			int sy = my;
-			int sw = w;
-			int sh = h;
 
 			//add lava metal tiles
 			int iFloorIndex = 19126;
 
-			for (int i = sx+1; i < sx+sw-1; i++)
+			for (int i = mx+1; i < mx+w-1; i++)
 			{
-				for (int j = sy+1; j < sy+sh-1; j++)
+				for (int j = my+1; j < my+h-1; j++)
 				{
 					gameBoard[i, j].Floor = (Tribes.ClientGUI1.TileIndex) iFloorIndex;
 				}
@@ -271,28 +259,28 @@ namespace Tribes
 
 
 			// design walls
-			for (int a = sx+1; a < sx+sw-1; a++)
+			for (int a = mx+1; a < mx+w-1; a++)
 			{
 				// Walls and corners are the 3x3 block around iFloorIndex in the sheet: 19110-19112
 				// above, 19125 and 19127 beside, and 19140-19142 below.
-				gameBoard[a, sy].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
-				gameBoard[a, sy + sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
+				gameBoard[a, my].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
+				gameBoard[a, my + h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
 			}
-			for (int b = sy+1; b < sy+sh-1; b++)
+			for (int b = my+1; b < my+h-1; b++)
 			{
-				gameBoard[sx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
-				gameBoard[sx + sw-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
+				gameBoard[mx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
+				gameBoard[mx + w-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
 			}
 
 			// corners 
-			gameBoard[sx, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
-			gameBoard[sx+sw-1, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
-			gameBoard[sx, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
-			gameBoard[sx+sw-1, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
+			gameBoard[mx, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
+			gameBoard[mx+w-1, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
+			gameBoard[mx, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
+			gameBoard[mx+w-1, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
 
 
-			for(int i=sx+1; i<sx+sw-1; i++) {
-				for(int j=sy+1; j<sy+sh-1; j++) {
+			for(int i=mx+1; i<mx+w-1; i++) {
+				for(int j=my+1; j<my+h-1; j++) {
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						// Every interior tile still equals 19126 here, so all of them become 18466
 						// first. The draws below then overwrite in order, and the last hit wins,
@@ -317,17 +305,13 @@ namespace Tribes
 		// generate surfaces
 		public void StoneMetallSurface(int mx, int my, int w, int h)
 		{
-			int sx = mx;
-			int sy = my;
-			int sw = w;
-			int sh = h;
 
 			//add stone metal tiles
 			int iFloorIndex = 19129;
 
-			for (int i = sx+1; i < sx+sw-1; i++)
+			for (int i = mx+1; i < mx+w-1; i++)
 			{
-				for (int j = sy+1; j < sy+sh-1; j++)
+				for (int j = my+1; j < my+h-1; j++)
 				{
 					gameBoard[i, j].Floor = (Tribes.ClientGUI1.TileIndex) iFloorIndex;
 				}
@@ -335,26 +319,26 @@ namespace Tribes
 
 
 			// design walls
-			for (int a = sx+1; a < sx+sw-1; a++)
+			for (int a = mx+1; a < mx+w-1; a++)
 			{
-				gameBoard[a, sy].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
-				gameBoard[a, sy + sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
+				gameBoard[a, my].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
+				gameBoard[a, my + h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
 			}
-			for (int b = sy+1; b < sy+sh-1; b++)
+			for (int b = my+1; b < my+h-1; b++)
 			{
-				gameBoard[sx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
-				gameBoard[sx + sw-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
+				gameBoard[mx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
+				gameBoard[mx + w-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
 			}
 
 			// corners 
-			gameBoard[sx, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
-			gameBoard[sx+sw-1, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
-			gameBoard[sx, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
-			gameBoard[sx+sw-1, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
+			gameBoard[mx, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
+			gameBoard[mx+w-1, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
+			gameBoard[mx, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
+			gameBoard[mx+w-1, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
 
 
-			for(int i=sx+1; i<sx+sw-1; i++) {
-				for(int j=sy+1; j<sy+sh-1; j++) {
+			for(int i=mx+1; i<mx+w-1; i++) {
+				for(int j=my+1; j<my+h-1; j++) {
 					// An interior tile keeps 19129 unless a draw hits, and a later draw overrides
 					// an earlier one. The bases 19129, 19132, 19135 and 19138 are 3 apart, so each
 					// surface's 3x3 block sits beside the next without sharing tiles.
@@ -378,17 +362,13 @@ namespace Tribes
 		// generate surfaces
 		public void GreenMetallSurface(int mx, int my, int w, int h)
 		{
-			int sx = mx;
-			int sy = my;
-			int sw = w;
-			int sh = h;
 
 			//add green metal tiles
 			int iFloorIndex = 19132;
 
-			for (int i = sx+1; i < sx+sw-1; i++)
+			for (int i = mx+1; i < mx+w-1; i++)
 			{
-				for (int j = sy+1; j < sy+sh-1; j++)
+				for (int j = my+1; j < my+h-1; j++)
 				{
 					gameBoard[i, j].Floor = (Tribes.ClientGUI1.TileIndex) iFloorIndex;
 				}
@@ -396,26 +376,26 @@ namespace Tribes
 
 
 			// design walls
-			for (int a = sx+1; a < sx+sw-1; a++)
+			for (int a = mx+1; a < mx+w-1; a++)
 			{
-				gameBoard[a, sy].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
-				gameBoard[a, sy + sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
+				gameBoard[a, my].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
+				gameBoard[a, my + h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
 			}
-			for (int b = sy+1; b < sy+sh-1; b++)
+			for (int b = my+1; b < my+h-1; b++)
 			{
-				gameBoard[sx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
-				gameBoard[sx + sw-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
+				gameBoard[mx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
+				gameBoard[mx + w-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
 			}
 
 			// corners 
-			gameBoard[sx, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
-			gameBoard[sx+sw-1, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
-			gameBoard[sx, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
-			gameBoard[sx+sw-1, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
+			gameBoard[mx, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
+			gameBoard[mx+w-1, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
+			gameBoard[mx, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
+			gameBoard[mx+w-1, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
 
 
-			for(int i=sx+1; i<sx+sw-1; i++) {
-				for(int j=sy+1; j<sy+sh-1; j++) {
+			for(int i=mx+1; i<mx+w-1; i++) {
+				for(int j=my+1; j<my+h-1; j++) {
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						// floor detail 1
 						if(RandNext(64)==0)
@@ -436,17 +416,13 @@ namespace Tribes
 		// generate surfaces
 		public void RedMetallSurface(int mx, int my, int w, int h)
 		{
-			int sx = mx;
-			int sy = my;
-			int sw = w;
-			int sh = h;
 
 			//add red metal tiles
 			int iFloorIndex = 19135;
 
-			for (int i = sx+1; i < sx+sw-1; i++)
+			for (int i = mx+1; i < mx+w-1; i++)
 			{
-				for (int j = sy+1; j < sy+sh-1; j++)
+				for (int j = my+1; j < my+h-1; j++)
 				{
 					gameBoard[i, j].Floor = (Tribes.ClientGUI1.TileIndex) iFloorIndex;
 				}
@@ -454,26 +430,26 @@ namespace Tribes
 
 
 			// design walls
-			for (int a = sx+1; a < sx+sw-1; a++)
+			for (int a = mx+1; a < mx+w-1; a++)
 			{
-				gameBoard[a, sy].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
-				gameBoard[a, sy + sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
+				gameBoard[a, my].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
+				gameBoard[a, my + h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
 			}
-			for (int b = sy+1; b < sy+sh-1; b++)
+			for (int b = my+1; b < my+h-1; b++)
 			{
-				gameBoard[sx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
-				gameBoard[sx + sw-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
+				gameBoard[mx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
+				gameBoard[mx + w-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
 			}
 
 			// corners 
-			gameBoard[sx, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
-			gameBoard[sx+sw-1, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
-			gameBoard[sx, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
-			gameBoard[sx+sw-1, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
+			gameBoard[mx, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
+			gameBoard[mx+w-1, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
+			gameBoard[mx, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
+			gameBoard[mx+w-1, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
 
 
-			for(int i=sx+1; i<sx+sw-1; i++) {
-				for(int j=sy+1; j<sy+sh-1; j++) {
+			for(int i=mx+1; i<mx+w-1; i++) {
+				for(int j=my+1; j<my+h-1; j++) {
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						// floor detail 1
 						if(RandNext(64)==0)
@@ -494,17 +470,13 @@ namespace Tribes
 		// generate surfaces
 		public void MetallSurface(int mx, int my, int w, int h)
 		{
-			int sx = mx;
-			int sy = my;
-			int sw = w;
-			int sh = h;
 
 			//add metal tiles
 			int iFloorIndex = 19138;
 
-			for (int i = sx+1; i < sx+sw-1; i++)
+			for (int i = mx+1; i < mx+w-1; i++)
 			{
-				for (int j = sy+1; j < sy+sh-1; j++)
+				for (int j = my+1; j < my+h-1; j++)
 				{
 					gameBoard[i, j].Floor = (Tribes.ClientGUI1.TileIndex) iFloorIndex;
 				}
@@ -512,26 +484,26 @@ namespace Tribes
 
 
 			// design walls
-			for (int a = sx+1; a < sx+sw-1; a++)
+			for (int a = mx+1; a < mx+w-1; a++)
 			{
-				gameBoard[a, sy].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
-				gameBoard[a, sy + sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
+				gameBoard[a, my].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-15);
+				gameBoard[a, my + h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15);
 			}
-			for (int b = sy+1; b < sy+sh-1; b++)
+			for (int b = my+1; b < my+h-1; b++)
 			{
-				gameBoard[sx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
-				gameBoard[sx + sw-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
+				gameBoard[mx, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex-1);
+				gameBoard[mx + w-1, b].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+1);
 			}
 
 			// corners 
-			gameBoard[sx, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
-			gameBoard[sx+sw-1, sy].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
-			gameBoard[sx, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
-			gameBoard[sx+sw-1, sy+sh-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
+			gameBoard[mx, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15-1);
+			gameBoard[mx+w-1, my].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex-15+1);
+			gameBoard[mx, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex)(iFloorIndex+15-1);
+			gameBoard[mx+w-1, my+h-1].Floor = (Tribes.ClientGUI1.TileIndex) (iFloorIndex+15+1);
 
 
-			for(int i=sx+1; i<sx+sw-1; i++) {
-				for(int j=sy+1; j<sy+sh-1; j++) {
+			for(int i=mx+1; i<mx+w-1; i++) {
+				for(int j=my+1; j<my+h-1; j++) {
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						// floor detail 1
 						if(RandNext(64)==0)
