@@ -786,7 +786,7 @@ namespace Tribes
             {
                 this.Show();
                 this.Update(); 
-                D.Owner = (Form)this; 
+                D.Owner = this; 
                 if (bMouse == false)
                 {
                     this.Cursor = Cursors.No;

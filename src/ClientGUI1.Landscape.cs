@@ -288,15 +288,15 @@ namespace Tribes
 						gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18466;
 						// floor detail 1
 						if(RandNext(16)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18623);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18623;
 						if(RandNext(16)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18624);						
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18624;						
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18639);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18639;
 						if(RandNext(MAX_Lab)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18638);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18638;
 						if(RandNext(256)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18567);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18567;
 					}
 				}
 			}
@@ -345,15 +345,15 @@ namespace Tribes
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						// floor detail 1
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18584);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18584;
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18599);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18599;
 						if(RandNext(32)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18613);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18613;
 						if(RandNext(32)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18614);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18614;
 						if(RandNext(MAX_Lab)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18608);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18608;
 					}
 				}
 			}
@@ -399,15 +399,15 @@ namespace Tribes
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						// floor detail 1
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18584);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18584;
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18599);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18599;
 						if(RandNext(32)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18613);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18613;
 						if(RandNext(32)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18614);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18614;
 						if(RandNext(MAX_Lab)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18608);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18608;
 					}
 				}
 			}
@@ -453,15 +453,15 @@ namespace Tribes
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						// floor detail 1
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18584);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18584;
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18599);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18599;
 						if(RandNext(32)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18613);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18613;
 						if(RandNext(32)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18614);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18614;
 						if(RandNext(MAX_Lab)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18608);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18608;
 					}
 				}
 			}
@@ -507,15 +507,15 @@ namespace Tribes
 					if( gameBoard[i,j].Floor == (Tribes.ClientGUI1.TileIndex) iFloorIndex) {
 						// floor detail 1
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18584);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18584;
 						if(RandNext(64)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18599);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18599;
 						if(RandNext(32)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18613);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18613;
 						if(RandNext(32)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18614);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18614;
 						if(RandNext(MAX_Lab)==0)
-							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) ((int) 18608);
+							gameBoard[i,j].Floor = (Tribes.ClientGUI1.TileIndex) 18608;
 					}
 				}
 			}

@@ -48,7 +48,7 @@ namespace Tribes
 					Report("<" + Req);
 					int i=0;
 					String S=Req.Substring(11);
-					string[] s2=S.Split((Char)';');
+					string[] s2=S.Split(';');
 					if (s2.Length>=4 && s2.Length>=PlayerMax) {
 						for (int j=0;j<PlayerMax;j++) {
 							PlayerTyp pl=(PlayerTyp)Player[j];
@@ -96,7 +96,7 @@ namespace Tribes
 				ok=true;
 				//Header:
 				String PakMes=Req.Substring(2);
-				String[] toks=PakMes.Split((Char)';');
+				String[] toks=PakMes.Split(';');
 				if (toks.Length<19) {
 					Report("Header wrong len");
 					return false;
@@ -143,7 +143,7 @@ namespace Tribes
 								Report("<" +Req);
 							}
 							PakMes=Req.Substring(2);
-							String[] s2=PakMes.Split((Char)';');
+							String[] s2=PakMes.Split(';');
 							if (s2.Length>=72) {
 								PlayerTyp pl=(PlayerTyp)Player[i];
 								int j=0;
@@ -261,7 +261,7 @@ namespace Tribes
 									Report("<" +Req);
 								}
 								PakMes=Req.Substring(2);
-								String[] s2=PakMes.Split((Char)';');
+								String[] s2=PakMes.Split(';');
 								if (s2.Length==129) {
 									for (int v=0;v<MAX_Lab;v++) {
 										int w=Convert.ToInt32(s2[ v]);
@@ -315,7 +315,7 @@ namespace Tribes
 					Req=this.Send(Res);
 					if (Req.StartsWith("Mo")) {
 						PakMes=Req.Substring(2);
-						String[] s2=PakMes.Split((Char)';');
+						String[] s2=PakMes.Split(';');
 						if (DETAIL>1) {
 							Report(i+"."+ s2.Length+"-"+PakMes);
 						}
@@ -365,7 +365,7 @@ namespace Tribes
 					Req=this.Send(Res);
 					if (Req.StartsWith("Qu")) {
 						PakMes=Req.Substring(2);
-						String[] s2=PakMes.Split((Char)';');
+						String[] s2=PakMes.Split(';');
 						if (DETAIL>1) {
 							Report(i+"."+ s2.Length+"-"+PakMes);
 						}
@@ -452,7 +452,7 @@ namespace Tribes
 				}
 				if (Req.StartsWith("Ok")) {
 					String RoundPak=Req.Substring(2);
-					String[] Roll=RoundPak.Split((Char)';');
+					String[] Roll=RoundPak.Split(';');
 					if (Roll.Length>=48) {
 						fertig=true;
 						for (int p=0;p<4;p++) {

@@ -1000,13 +1000,13 @@ public void HitPlayer(int p,int po)
 
 // Store P before ShowWorriors reads Player[p], then reload it, so the store at the end keeps
 // whatever that call changed.
-Player[p]=(Object) P;
+Player[p]=P;
 ShowWorriors(p);
 P=(PlayerTyp)Player[p];
 	 }
         
   }
-Player[p]=(Object) P;
+Player[p]=P;
 
 }
 

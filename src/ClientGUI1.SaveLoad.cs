@@ -192,7 +192,7 @@ namespace Tribes
                             }
 
                             // splitted is used only for the count in the report.
-                            String[] splitted = s.Split((char) ';');
+                            String[] splitted = s.Split(';');
 
                             if (DETAIL > 1) Report("l:" + u + " j:" + j + "-" + splitted.Length);
 
@@ -218,7 +218,7 @@ namespace Tribes
                             m.StealthCtr //16
                             + ";" + m.lvl + ";";
 
-                        String[] splitted = s.Split((char) ';');
+                        String[] splitted = s.Split(';');
 
                         if (DETAIL > 1) Report(splitted.Length + ":" + s);
 
@@ -370,7 +370,7 @@ namespace Tribes
                     if ((line = sr.ReadLine()) != null)
 
                     {
-                        String[] splitted = line.Split((char) ';');
+                        String[] splitted = line.Split(';');
 
 
                         // Header fields are taken by fixed index 0–14. A short header throws,
@@ -428,7 +428,7 @@ namespace Tribes
                             if ((line = sr.ReadLine()) != null)
 
                             {
-                                String[] s10 = line.Split((char) ';');
+                                String[] s10 = line.Split(';');
 
                                 // A line with fewer than 9 fields leaves this player's values
                                 // untouched. It is still consumed. A line with 9 to 43 fields
@@ -594,7 +594,7 @@ namespace Tribes
                                 for (int j = 0; j < MAX_Lab; j++)
                                     if ((line = sr.ReadLine()) != null)
                                     {
-                                        String[] s = line.Split((char) ';');
+                                        String[] s = line.Split(';');
 
                                         // Each saved lab line ends with ';', so a complete row
                                         // splits into MAX_Lab+1 elements. A row of another size is
@@ -721,7 +721,7 @@ namespace Tribes
                         if ((line = sr.ReadLine()) != null)
 
                         {
-                            String[] strings = line.Split((char) ';');
+                            String[] strings = line.Split(';');
 
                             if (DETAIL > 1) Report(i + "." + strings.Length + "-" + line);
 
@@ -778,7 +778,7 @@ namespace Tribes
                         if ((line = sr.ReadLine()) != null)
 
                         {
-                            String[] strings = line.Split((char) ';');
+                            String[] strings = line.Split(';');
 
                             if (DETAIL > 1) Report("Map" + j + "." + strings.Length + "-" + line);
 
@@ -799,7 +799,7 @@ namespace Tribes
                         if ((line = sr.ReadLine()) != null)
 
                         {
-                            String[] strings = line.Split((char) ';');
+                            String[] strings = line.Split(';');
 
                             if (DETAIL > 1) Report("Map2" + j + "." + strings.Length + "-" + line);
 
@@ -834,7 +834,7 @@ namespace Tribes
                         {
                             Quest q = new Quest();
 
-                            string[] strings = line.Split((char) ';');
+                            string[] strings = line.Split(';');
 
 
                             int n = 0;
@@ -925,7 +925,7 @@ namespace Tribes
                     if ((line = sr.ReadLine()) != null)
 
                     {
-                        String[] splitted = line.Split((char) ';');
+                        String[] splitted = line.Split(';');
 
                         // Only the first header field is read here.
                         DungeonSaved = Convert.ToInt32(splitted[0]);

@@ -664,26 +664,26 @@ namespace Tribes
 									{
 										e.x++;
 										e.Modus=(int)MODE.going_up;
-										if(plnr==(int)c)
+										if(plnr==c)
 											bMouseWay=false;
 									}
 									if(gameBoard[e.x,e.y].Ground==TileIndex.T_WayDown || gameBoard[e.x,e.y].Ground==(TileIndex)419)
 									{
 										e.x++;
 										e.Modus=(int)MODE.going_down;
-										if(plnr==(int)c)
+										if(plnr==c)
 											bMouseWay=false;
 									}
 									if(gameBoard[e.x,e.y].Floor==(TileIndex)18898)
 									{
 										e.Modus=(int)MODE.entering;
-										if(plnr==(int)c)
+										if(plnr==c)
 											bMouseWay=false;
 									}
 									if(gameBoard[e.x,e.y].Ground==(TileIndex)18900)
 									{
 										e.Modus=(int)MODE.leaving;
-										if(plnr==(int)c)
+										if(plnr==c)
 											bMouseWay=false;
 									}
 									// A tunnel jump moves a full screen width sideways and one row
@@ -697,7 +697,7 @@ namespace Tribes
 										gameBoard[e.x,e.y].Middle=TileIndex.None;
 										gameBoard[e.x,e.y].Ground=TileIndex.None;
 										gameBoard[e.x,e.y].Foreground=TileIndex.None;
-										if(plnr==(int)c)
+										if(plnr==c)
 											bMouseWay=false;
 									}
 									if(gameBoard[e.x,e.y].Middle==TileIndex.TunnelJumpLeft)
@@ -708,7 +708,7 @@ namespace Tribes
 										gameBoard[e.x,e.y].Middle=TileIndex.None;
 										gameBoard[e.x,e.y].Ground=TileIndex.None;
 										gameBoard[e.x,e.y].Foreground=TileIndex.None;
-										if(plnr==(int)c)
+										if(plnr==c)
 											bMouseWay=false;
 									}
 								}
@@ -939,7 +939,7 @@ namespace Tribes
 												{
 													Report("New Weapon:"+n);
 													e.Weapon=n;
-													gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+													gameBoard[e.x,e.y].Foreground=TileIndex.None;
 													// Each player slot has its own bow sound set,
 													// replaced to match the new weapon tier.
 													int sn=(int)SoundFile.KK_BowQuick-2;
@@ -968,7 +968,7 @@ namespace Tribes
 												{
 													Report("New Multishot:"+n);
 													e.Multishot=n;
-													gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+													gameBoard[e.x,e.y].Foreground=TileIndex.None;
 													PlayFightSound(e.x,e.y,(int)SoundFile.KK_Open);
 												}
 											}
@@ -982,7 +982,7 @@ namespace Tribes
 											{
 												Report("New Weapon:"+n);
 												e.Weapon=n;
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,88);
 											}
 										}
@@ -995,7 +995,7 @@ namespace Tribes
 											{
 												Report("New Weapon:"+n);
 												e.Weapon=n;
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,(int)SoundFile.KK_Thunder);
 											}
 										}
@@ -1009,7 +1009,7 @@ namespace Tribes
 											{
 												Report("New Shield:"+n);
 												e.ShieldWeapon=n;
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,(int)SoundFile.KK_Shield);
 											}
 										}
@@ -1021,7 +1021,7 @@ namespace Tribes
 											{
 												Report("New Armor:"+n);
 												e.ArmorChest=n;
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,(int)SoundFile.KK_Open);
 											}
 										}
@@ -1033,7 +1033,7 @@ namespace Tribes
 											{
 												Report("New Armor:"+n);
 												e.ArmorGauntlets=n;
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,(int)SoundFile.KK_Open);
 											}
 										}
@@ -1045,7 +1045,7 @@ namespace Tribes
 											{
 												Report("New Armor:"+n);
 												e.ArmorPants=n;
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,(int)SoundFile.KK_Open);
 											}
 										}
@@ -1057,7 +1057,7 @@ namespace Tribes
 											{
 												Report("New Armor:"+n);
 												e.ArmorHelm=n;
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,(int)SoundFile.KK_Open);
 											}
 										}
@@ -1069,7 +1069,7 @@ namespace Tribes
 											{
 												Report("New Armor:"+n);
 												e.ArmorShoes=n;
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,(int)SoundFile.KK_Open);
 											}
 										}
@@ -1080,7 +1080,7 @@ namespace Tribes
 											{
 												e.Books=e.Books+1;
 												Report("Rocket:"+e.Books);
-												gameBoard[e.x,e.y].Foreground=(TileIndex)((int)TileIndex.None);
+												gameBoard[e.x,e.y].Foreground=TileIndex.None;
 												PlayFightSound(e.x,e.y,51);
 											}
 										}
