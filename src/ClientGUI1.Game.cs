@@ -306,7 +306,7 @@ namespace Tribes
                                         // 0..MAX_Lab-1.
                                         this.ThunderY = (this.Round % (1 + rand.Next(ClientGUI1.MAX_Lab)));
                                         this.ThunderX = (this.Round % (1 + rand.Next(ClientGUI1.MAX_Lab)));
-                                        this.PlayFightSound(this.ThunderX, 1, 53); // Thunder Sound
+                                        this.PlayFightSound(this.ThunderX, 1, (int)SoundFile.KK_Thunder); // Thunder Sound
                                     }
                                 }
                                 else

@@ -253,7 +253,7 @@ namespace Tribes
 									if (aPlayer.Score < cost) break;
 									aPlayer.Score=aPlayer.Score-cost;
 									aPlayer.ArmorChest=shopcol-4;
-									PlayFightSound(aPlayer.x,aPlayer.y,67); 
+									PlayFightSound(aPlayer.x,aPlayer.y,(int)SoundFile.KK_Shield); 
 								}
 								break;
 							case 3:
@@ -283,7 +283,7 @@ namespace Tribes
 										}
 										else {
 							
-											PlayFightSound(aPlayer.x,aPlayer.y,67); //shield
+											PlayFightSound(aPlayer.x,aPlayer.y,(int)SoundFile.KK_Shield); //shield
 											
 										}
 									}
@@ -434,7 +434,7 @@ namespace Tribes
 									if (aPlayer.Score < cost) break;
 									aPlayer.Score=aPlayer.Score-cost;
 									aPlayer.ArmorPants=shopcol-4;
-									PlayFightSound(aPlayer.x,aPlayer.y,67); 
+									PlayFightSound(aPlayer.x,aPlayer.y,(int)SoundFile.KK_Shield); 
 								}
 
 
@@ -465,7 +465,7 @@ namespace Tribes
 									if (aPlayer.Score < cost) break;
 									aPlayer.Score=aPlayer.Score-cost;
 									aPlayer.ArmorGauntlets=shopcol-4;
-									PlayFightSound(aPlayer.x,aPlayer.y,67); 
+									PlayFightSound(aPlayer.x,aPlayer.y,(int)SoundFile.KK_Shield); 
 								}
 								break;
 						}

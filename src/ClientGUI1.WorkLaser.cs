@@ -483,12 +483,12 @@ namespace Tribes {
 														// This fires once. HiScoreEntry -1 blocks it
 														// afterwards.
 														if ((ki.Score > HiScoreEntry) && (HiScoreEntry > 0)) {
-															PlayFightSound(ki.x, ki.y, 67);
+															PlayFightSound(ki.x, ki.y, (int)SoundFile.KK_Shield);
 															HiScoreEntry = -1;
 															bHighScoreReached = true;
 															HighScoreReachedCtr = 1;
 															HighScoreReachedPl = j;
-															PlayFightSound(ki.x, ki.y, 67);
+															PlayFightSound(ki.x, ki.y, (int)SoundFile.KK_Shield);
 														}
 														// Spawned monsters give no experience.
 														if (km.Spawned == 0) {
@@ -570,7 +570,7 @@ namespace Tribes {
 																			// sound.
 																			if (++jn == 1) {
 																				if (km.Typ == 29) {
-																					PlayFightSound(km.x, km.y, 53);
+																					PlayFightSound(km.x, km.y, (int)SoundFile.KK_Thunder);
 																				} else if (km.Typ == 25) {
 																					PlayFightSound(km.x, km.y, 45);
 																				} else if (nmpt.bUndead) {

@@ -1228,7 +1228,7 @@ namespace Tribes
 														{
 															if(temp2.Typ == (int)Monsters.Fireball)
 															{
-																PlayFightSound(temp2.x ,temp2.y ,53);
+																PlayFightSound(temp2.x ,temp2.y ,(int)SoundFile.KK_Thunder);
 															}
 															else if(temp2.Typ == (int)Monsters.Bubble)
 															{
@@ -1624,7 +1624,7 @@ namespace Tribes
 										if(gameBoard[shopx,shopy].Ground==TileIndex.Coin_1)
 										{
 											gameBoard[shopx,shopy].Ground=TileIndex.Coin_2;
-											PlayFightSound(temp2.x ,temp2.y ,67);
+											PlayFightSound(temp2.x ,temp2.y ,(int)SoundFile.KK_Shield);
 										}
 										bOK2 = bOK;
 										if(!bOK2)
@@ -2034,7 +2034,7 @@ namespace Tribes
 										}
 										if(temp2.Typ == 29)
 										{
-											PlayFightSound(temp2.x ,temp2.y ,53);
+											PlayFightSound(temp2.x ,temp2.y ,(int)SoundFile.KK_Thunder);
 										}
 										if(temp2.Typ == (int)Monsters.Diablo)
 										{

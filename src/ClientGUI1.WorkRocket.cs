@@ -412,12 +412,12 @@ namespace Tribes
 													// the announcement fires only once. With
 													// HiScoreEntry at 0 or below it never fires.
 													if(pl.Score>HiScoreEntry && HiScoreEntry>0) {
-														PlayFightSound(pl.x,pl.y,67);
+														PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 														HiScoreEntry=-1;
 														bHighScoreReached=true;
 														HighScoreReachedCtr=1;
 														HighScoreReachedPl=p;
-														PlayFightSound(pl.x,pl.y,67);
+														PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 													}
 													m.fmode=0;
 													MonsterCtr=MonsterCtr+1;
@@ -492,7 +492,7 @@ namespace Tribes
 																		// only once per batch.
 																		if(f3==1) {
 																			if(m.Typ==29) {
-																				PlayFightSound(m.x,m.y,53);
+																				PlayFightSound(m.x,m.y,(int)SoundFile.KK_Thunder);
 																			}else if(m.Typ==25) {
 																				PlayFightSound(m.x,m.y,45);
 																			}else if(TMT.bUndead==true) {
@@ -1092,12 +1092,12 @@ namespace Tribes
 													break;
 												}
 												if(pl.Score>HiScoreEntry && HiScoreEntry>0) {
-													PlayFightSound(pl.x,pl.y,67);
+													PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 													HiScoreEntry=-1;
 													bHighScoreReached=true;
 													HighScoreReachedCtr=1;
 													HighScoreReachedPl=p;
-													PlayFightSound(pl.x,pl.y,67);
+													PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 												}
 												m.fmode=0;
 												MonsterCtr=MonsterCtr+1;
@@ -1157,7 +1157,7 @@ namespace Tribes
 																	f3=f3+1;
 																	if(f3==1) {
 																		if(m.Typ==29) {
-																			PlayFightSound(m.x,m.y,53);
+																			PlayFightSound(m.x,m.y,(int)SoundFile.KK_Thunder);
 																		}else if(m.Typ==25) {
 																			PlayFightSound(m.x,m.y,45);
 																		}else if(TMT.bUndead==true) {
@@ -1394,7 +1394,7 @@ namespace Tribes
 											// and hit decides whether the rocket chains on.
 											hit=true;
 											if(pl.rmode==2) {
-												PlayFightSound(m.x,m.y,53);
+												PlayFightSound(m.x,m.y,(int)SoundFile.KK_Thunder);
 											}
 											switch(mt.LevelTyp) {
 											case 1:
@@ -1475,12 +1475,12 @@ namespace Tribes
 													break;
 												}
 												if(pl.Score>HiScoreEntry && HiScoreEntry>0) {
-													PlayFightSound(pl.x,pl.y,67);
+													PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 													HiScoreEntry=-1;
 													bHighScoreReached=true;
 													HighScoreReachedCtr=1;
 													HighScoreReachedPl=p;
-													PlayFightSound(pl.x,pl.y,67);
+													PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 												}
 												m.fmode=0;
 												MonsterCtr=MonsterCtr+1;
@@ -1538,7 +1538,7 @@ namespace Tribes
 																	f3=f3+1;
 																	if(f3==1) {
 																		if(m.Typ==29) {
-																			PlayFightSound(m.x,m.y,53);
+																			PlayFightSound(m.x,m.y,(int)SoundFile.KK_Thunder);
 																		}else if(m.Typ==25) {
 																			PlayFightSound(m.x,m.y,45);
 																		}else if(TMT.bUndead==true) {

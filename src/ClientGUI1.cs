@@ -613,7 +613,7 @@ namespace Tribes {
 												if(pl.Score>=price) {
 													pl.Score=pl.Score-price;
 													pl.ArmorChest=shopcol-5+1;
-													PlayFightSound(pl.x,pl.y,67);
+													PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 												}
 											}
 										}
@@ -655,7 +655,7 @@ namespace Tribes {
 															}
 															ReplaceSound(ns,pl.Weapon);
 														} else {
-															PlayFightSound(pl.x,pl.y,67);
+															PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 														}
 													}
 												}
@@ -798,7 +798,7 @@ namespace Tribes {
 												if(pl.Score>=price) {
 													pl.Score=pl.Score-price;
 													pl.ArmorPants=shopcol-5+1;
-													PlayFightSound(pl.x,pl.y,67);
+													PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 												}
 											}
 										}
@@ -834,7 +834,7 @@ namespace Tribes {
 												if(pl.Score>=price) {
 													pl.Score=pl.Score-price;
 													pl.ArmorGauntlets=shopcol-5+1;
-													PlayFightSound(pl.x,pl.y,67);
+													PlayFightSound(pl.x,pl.y,(int)SoundFile.KK_Shield);
 												}
 											}
 										}
