@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Configuration;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -520,7 +521,7 @@ namespace Tribes
 
         public void GetInternetHighScores()
         {
-            string result = HttpPost("http://hiscores.example/GetGreatHallOfFame2.php", "benutzer=gameuser&pass=PASSWORD_PLACEHOLDER");
+            string result = HttpPost("http://hiscores.example/GetGreatHallOfFame2.php", "benutzer=" + ConfigurationManager.AppSettings["HiScoreUser"] + "&pass=" + ConfigurationManager.AppSettings["HiScorePass"]);
 
             if (result != null)
             {
