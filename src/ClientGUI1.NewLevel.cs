@@ -92,9 +92,8 @@ namespace Tribes
             pp3.dir = 4;
             if (pp3.Modus != 5)
             {
-                // Modus 5 is kept; a negative Modus survives only on the first dungeon for this
-                // player, while the other players keep it on every dungeon.
-                if (pp3.Modus >= 0 || Dungeon > 0)
+                // Modus 5 and a negative Modus are kept, as for the other players.
+                if (pp3.Modus >= 0)
                 {
                     pp3.Modus = 0;
                 }

@@ -941,7 +941,6 @@ public void HitPlayer(int p,int po)
 		P.Scrolls = 0;
 		P.Books = 1;
 		P.Torches = 0;
-		P.QuestItem=0;
 		P.Multishot = 1;
 		P.Shield = 0;
 		P.ShieldPower = 0;
@@ -988,6 +987,7 @@ public void HitPlayer(int p,int po)
 		     gameBoard[P.x,P.y].Middle=(ClientGUI1.TileIndex)P.QuestItem+1;// drop questitem
 		     P.QuestItem=0;
 		}
+		P.QuestItem=0;
 		
 	   PlayFightSound(P.x,P.y,6);//Lethal sound
 

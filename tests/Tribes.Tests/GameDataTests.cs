@@ -100,6 +100,23 @@ namespace Tribes.Tests
                 Assert.Equal((ClientGUI1.TileIndex)18566, gui.gameBoard[ClientGUI1.MAX_Lab - 1, ClientGUI1.MAX_Lab - 1].Floor);
             }
         }
+
+        [Fact]
+        public void LethalHitLeavesTheCarriedQuestItemOnTheBoard()
+        {
+            using (ClientGUI1 gui = NewGame(1))
+            {
+                // Down in the dungeon: the start cells are cleared when a hero is shown again.
+                Tick(gui, ClientGUI1.MODE.entering);
+                ClientGUI1.PlayerTyp pl = (ClientGUI1.PlayerTyp)gui.Player[0];
+                pl.Typ = 0; pl.Power = 1; pl.QuestItem = 40;
+                gui.Player[0] = pl;
+                gui.HitPlayer(0, 5);
+                pl = (ClientGUI1.PlayerTyp)gui.Player[0];
+                Assert.Equal(0, pl.QuestItem);
+                Assert.Equal((ClientGUI1.TileIndex)41, gui.gameBoard[pl.x, pl.y].Middle);
+            }
+        }
     }
 
     [Collection("files")]
@@ -201,6 +218,10 @@ namespace Tribes.Tests
                     }
                     gui.WorkMonsters();
                     Assert.Equal(11, gui.Phase);
+                    // Hero 1 is still choosing its class: the next dungeon keeps it at that.
+                    ClientGUI1.PlayerTyp first = (ClientGUI1.PlayerTyp)gui.Player[0];
+                    first.Modus = -2;
+                    gui.Player[0] = first;
 
                     Exception error = null;
                     gui.WorkerAlive = true;
@@ -213,6 +234,8 @@ namespace Tribes.Tests
                     Assert.Null(error);
                     Assert.Equal(10, gui.Phase);
                     Assert.Equal(1, gui.Dungeon);
+                    Assert.Equal(-2, ((ClientGUI1.PlayerTyp)gui.Player[0]).Modus);
+                    Assert.Equal(0, ((ClientGUI1.PlayerTyp)gui.Player[1]).Modus);
                 }
             }
             finally
